@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SDontDestroyOnLoad : MonoBehaviour {
+	
+	/// <summary>
+	/// Keeps this component across scene loads.
+	/// </summary>
+	void Awake() {
+		DontDestroyOnLoad(this);	
+	}
+
+}

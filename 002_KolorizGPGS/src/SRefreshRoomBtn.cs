@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SRefreshRoomBtn : MonoBehaviour
+{
+    /// <summary>
+    /// No action is bound to this button.
+    /// </summary>
+    public void OnReleaseEvent()
+    {
+    }
+}
