@@ -115,6 +115,16 @@ namespace TalsaRa
             return true;
         }
 
+        public int GetValue(int nIndex)
+        {
+            if (bDebugFlag)
+            {
+                return HSInfo[nIndex].tValue;
+            }
+
+            return HSInfo[nIndex].tValue ^ nConvertValue;
+        }
+
         private void OnDestroy()
         {
             // After this, AddValue and SetValue throw NullReferenceException.
