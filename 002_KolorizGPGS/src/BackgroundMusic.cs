@@ -63,6 +63,81 @@ public enum E_S_GC_ACHIEVEMENTS
 };
 
 /// <summary>
+/// The five colours in the order of SGameSceneSingletonMng.sColorNameArray; E_COLOR_NONE is no
+/// colour yet.
+/// </summary>
+public enum E_S_GAME_OBJECT_COLOR_KIND
+{
+    E_COLOR_BLUE,
+    E_COLOR_GREEN,
+    E_COLOR_ORANGE,
+    E_COLOR_PURPLE,
+    E_COLOR_RED,
+    E_COLOR_NONE
+};
+
+/// <summary>
+/// The number is how much is cut: each effect is hidden from its level on. The values index
+/// SStaticData.QualityStringArray; DEVELOPER lies past every setting.
+/// </summary>
+public enum E_S_GAME_QUALITY
+{
+    E_0_HIGHEST,
+    E_1_LOW,
+    E_2_MEDIUM,
+    E_3_VERY_HIGH,
+    DEVELOPER,
+    LOW = E_1_LOW
+};
+
+/// <summary>
+/// In the order of SStaticData.ControllerStringArray; E_BY_JOYSTICK is the flexible joystick.
+/// </summary>
+public enum E_S_CHAR_MOVE_TYPE
+{
+    E_BY_JOYSTICK,
+    E_BY_STABLE_JOYSTICK,
+    E_BY_TOUCH_FOLLOW
+};
+
+/// <summary>
+/// Each names a Resources folder (the name less "E_") whose prefabs lie in its 1_Prefabs subfolder.
+/// </summary>
+public enum E_H_RESOURCELOAD
+{
+    E_0_Common,
+    E_4_GameScene,
+    E_5_MultiLobbyScene
+};
+
+public enum E_S_ERROR_TYPE
+{
+    E_ERROR,
+    E_NOTICE
+};
+
+public enum E_S_EASING_MODE
+{
+    E_NONE,
+    E_EASE_IN_CUBIC,
+    E_EASE_OUT_CUBIC
+};
+
+public enum E_S_GAME_OBJECT_LAYER
+{
+    DEFAULT = 0,
+    EFFECT = 8
+};
+
+public enum E_H_MULTILANGUAGE_KIND
+{
+};
+
+public enum E_S_DUPLICATION_DEPTH_OPTION
+{
+};
+
+/// <summary>
 /// Unity saves these as their integer values, so inserting or reordering members shifts kinds
 /// already set in the inspector.
 /// </summary>

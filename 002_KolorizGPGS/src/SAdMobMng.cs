@@ -29,10 +29,13 @@ public class SAdMobMng : MBelvotecLibrary.HSingleton<SAdMobMng>
 
     public void ShowTitleBanner(bool bShow)
     {
+        if (bShow) pTitleBannerView.Show();
+        else pTitleBannerView.Hide();
     }
 
     public void ShowResultInterstitial()
     {
+        if (pResultInterstitial.IsLoaded()) pResultInterstitial.Show();
     }
 
     /// <summary>

@@ -16,6 +16,8 @@ public enum E_S_ENEMY_COLOR_AFFECT
 
 public enum E_S_ENEMY_COLOR_GROUP
 {
+	E_NONE,
+	E_SAME_AS_CHARACTER,
 	E_0,
 	E_1,
 	E_2,

@@ -13,7 +13,7 @@ public class SBulletStartParticleMng : MBelvotecLibrary.HSingleton<SBulletStartP
 	public void CreateStartParticle(Vector3 pPositionVec3, Vector3 pRotationVec3, E_S_GAME_OBJECT_COLOR_KIND eColor)
 	{
 		// Shown only below E_1_LOW. LOW and every value after it in the enum skip this effect.
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_1_LOW)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_1_LOW)
 		{
 			return;
 		}

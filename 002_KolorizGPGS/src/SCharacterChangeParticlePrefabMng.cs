@@ -22,7 +22,7 @@ public class SCharacterChangeParticlePrefabMng : MBelvotecLibrary.HSingleton<SCh
 	{
 		// Skipped only at E_3_VERY_HIGH and later values in the enum. Every lower setting plays
 		// it.
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_3_VERY_HIGH)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_3_VERY_HIGH)
 		{
 			return;
 		}
@@ -55,7 +55,7 @@ public class SCharacterChangeParticlePrefabMng : MBelvotecLibrary.HSingleton<SCh
 	/// </summary>
 	public void ExcuteParticle(SCharacterStateMng pCharacterStateMng)
 	{
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_3_VERY_HIGH)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_3_VERY_HIGH)
 		{
 			return;
 		}
@@ -82,7 +82,7 @@ public class SCharacterChangeParticlePrefabMng : MBelvotecLibrary.HSingleton<SCh
 	/// </summary>
 	public void ExcuteParticleOnMulti()
 	{
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_3_VERY_HIGH)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_3_VERY_HIGH)
 		{
 			return;
 		}

@@ -13,7 +13,7 @@ public class SCharacterDamageParticleMng : MBelvotecLibrary.HSingleton<SCharacte
 	public void CreateDamageParticle(Vector3 pLocationVec3, float fZRotation, E_S_GAME_OBJECT_COLOR_KIND eColor, SCharacterStateMng pCharacterStateMng)
 	{
 		// Shown only below E_2_MEDIUM. MEDIUM and every value after it skip hit effects.
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_2_MEDIUM)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_2_MEDIUM)
 		{
 			return;
 		}
@@ -35,7 +35,7 @@ public class SCharacterDamageParticleMng : MBelvotecLibrary.HSingleton<SCharacte
 
 	public void CreateDamageParticle(Vector3 pLocationVec3, float fZRotation, E_S_GAME_OBJECT_COLOR_KIND eColor, SMultiCharacterStateMng pCharacterStateMng)
 	{
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_2_MEDIUM)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_2_MEDIUM)
 		{
 			return;
 		}

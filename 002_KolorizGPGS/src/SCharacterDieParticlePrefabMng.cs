@@ -12,7 +12,7 @@ public class SCharacterDieParticlePrefabMng : MBelvotecLibrary.HSingleton<SChara
 	public void ExcuteDieParticle(SCharacterStateMng pCharacterStateMng)
 	{
 		// Skipped only at E_3_VERY_HIGH and later. Lower quality values still show it.
-		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_QUALITY.E_3_VERY_HIGH)
+		if(MBelvotecLibrary.HSingleton<SGameSceneSingletonMng>.I.eGameQuality >= E_S_GAME_QUALITY.E_3_VERY_HIGH)
 		{
 			return;
 		}

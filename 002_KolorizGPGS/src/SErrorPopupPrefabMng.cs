@@ -48,7 +48,7 @@ public class SErrorPopupPrefabMng : HSingleton<SErrorPopupPrefabMng> {
 		// On the title scene this flag stops menu swipes and the Escape key while the popup is
 		// open.
 		if(Application.loadedLevelName.Equals("2_TitleScene")) {
-			HSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	= true;
+			MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	= true;
 		}
 
 		StartCoroutine(this.OpenNickNameSetPopupPrefab());

@@ -20,6 +20,9 @@ public class SGameNormalState : HState
 
 	public override void Execute()
 	{
+		// The back key pauses, as it acts in the other scenes.
+		if (Input.GetKeyDown(KeyCode.Escape))
+			MMultiplexSingletonScene<SGameStateMng>.I.AddState("SGamePauseState");
 	}
 	
 	public override void Exit()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using MBelvotecLibrary;
 
-public class SGameSceneMng : HSingletonScene<SGameSceneMng>
+public class SGameSceneMng : MMultiplexSingletonScene<SGameSceneMng>
 {
 	#region[Value]
 	#endregion
@@ -9,16 +9,16 @@ public class SGameSceneMng : HSingletonScene<SGameSceneMng>
 	void Awake()
 	{
 		// State keys are class names; "SGameScene" must be among them for Start to work.
-		cSceneList					=	new System.Collections.Generic.Dictionary<string, HState>();
-		for(int i = 0; i < SceneList.Count; i++)
-			cSceneList.Add(GetClassName(SceneList[i].ToString()), SceneList[i]);
+		cStateList					=	new System.Collections.Generic.Dictionary<string, HState>();
+		for(int i = 0; i < StateList.Count; i++)
+			cStateList.Add(GetClassName(StateList[i].ToString()), StateList[i]);
 	}
 
 	void Start()
 	{
 		HSingleton<HPrefabMng>.I.DestroyPrefabs();
 
-		ChangeScene("SGameScene");
+		ChangeState("SGameScene");
 	}
 	#endregion
 }

@@ -30,17 +30,17 @@ public class SMultiCharacterDeadState : HState
     {
         SGameStateMng.I.AddState("SGameOverState", false);
 
-        SCharacterStateMng.I.pUISprite.enabled = false;
-        SCharacterStateMng.I.pCollider.enabled = false;
+        pCharacterStateMng.pUISprite.enabled = false;
+        pCharacterStateMng.pCollider.enabled = false;
 
-        for(int i = 0; i < SCharacterStateMng.I.pArrowUISpriteArray.Length; i++)
+        for(int i = 0; i < pCharacterStateMng.pArrowUISpriteArray.Length; i++)
         {
-            SCharacterStateMng.I.pArrowUISpriteArray[i].enabled = false;
+            pCharacterStateMng.pArrowUISpriteArray[i].enabled = false;
         }
 
         SCharacterHPMng.I.ForceEraseHPIndicator();
 
-        SCharacterStateMng.I.pCharacterRaderParticlePrefab.StopParticle();
+        pCharacterStateMng.pCharacterRaderParticlePrefab.StopParticle();
     }
 
     private void OnDestroy()

@@ -211,7 +211,7 @@ public class SMultiCharacterNormalState : HState
                 break;
             }
         }
-        pCharacterStateMng.ChangeState("SCharacterDeadState", false);
+        pCharacterStateMng.ChangeState("SMultiCharacterDeadState", false);
     }
 
     private float GetZRotation(Vector3 pFromVec3, Vector3 pToVec3)

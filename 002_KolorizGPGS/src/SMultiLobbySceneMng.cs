@@ -7,7 +7,7 @@ using MBelvotecLibrary;
 	for Project Summer Cherries
 */
 
-public class SMultiLobbySceneMng : HSingletonScene< SMultiLobbySceneMng >
+public class SMultiLobbySceneMng : MMultiplexSingletonScene< SMultiLobbySceneMng >
 {
 	#region Collider
 	[Header( "Collider" )]
@@ -29,14 +29,14 @@ public class SMultiLobbySceneMng : HSingletonScene< SMultiLobbySceneMng >
 	/// </summary>
 	void Awake(){
 		// 1. 딕셔너리 초기화
-		cSceneList = new System.Collections.Generic.Dictionary< string, HState >();
+		cStateList = new System.Collections.Generic.Dictionary< string, HState >();
 		
 		// 2. 구현체에서 함수포임터 리스트를 받아옴
-		for( int i = 0; i < SceneList.Count; ++i )
+		for( int i = 0; i < StateList.Count; ++i )
 		{
 			// Keys come from each scene's class name; two entries of the same class make
 			// Dictionary.Add throw.
-			cSceneList.Add( GetClassName(SceneList[ i ].ToString()) , SceneList[i] );
+			cStateList.Add( GetClassName(StateList[ i ].ToString()) , StateList[i] );
 		}
 	}
 	
@@ -48,7 +48,7 @@ public class SMultiLobbySceneMng : HSingletonScene< SMultiLobbySceneMng >
 		HSingleton<HPrefabMng>.I.DestroyPrefabs();
 		
 		// 시작씬 등록
-		ChangeScene( "SMultiLobbyScene" );
+		ChangeState( "SMultiLobbyScene" );
 	}
 	#endregion
 	

@@ -34,7 +34,7 @@ public class SNickNameSetPopupPrefab : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		HSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	=	true;
+		MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	=	true;
 		StartCoroutine(OpenNickNameSetPopupPrefab());
 	}
 
@@ -89,6 +89,7 @@ public class SNickNameSetPopupPrefab : MonoBehaviour
 		// The label text is used as the nickname as it stands, including when it is empty.
 		SNetworkPlayInfoMng.I.sNetworkNickName	=	pLabel.text;
 		SNetworkPlayInfoMng.I.ConnectPhotonServer();
+		StartCoroutine(CorOnOkReleaseEvent());
 	}
 
 	IEnumerator CorOnOkReleaseEvent()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using MBelvotecLibrary;
 
-public class SSettingSceneMng : HSingletonScene<SSettingSceneMng>
+public class SSettingSceneMng : MMultiplexSingletonScene<SSettingSceneMng>
 {
 	#region[Value]
 	#endregion
@@ -10,16 +10,16 @@ public class SSettingSceneMng : HSingletonScene<SSettingSceneMng>
 	{
 		// Maps class names to states; ChangeScene in Start relies on "SSettingScene" being among
 		// them.
-		cSceneList						=	new System.Collections.Generic.Dictionary<string, HState>();
-		for(int i = 0; i < SceneList.Count; i++)
-			cSceneList.Add(GetClassName(SceneList[i].ToString()), SceneList[i]);
+		cStateList						=	new System.Collections.Generic.Dictionary<string, HState>();
+		for(int i = 0; i < StateList.Count; i++)
+			cStateList.Add(GetClassName(StateList[i].ToString()), StateList[i]);
 	}
 
 	void Start()
 	{
 		// Clears the prefabs held by the prefab manager before the first state is entered.
 		HSingleton<HPrefabMng>.I.DestroyPrefabs();
-		ChangeScene("SSettingScene");
+		ChangeState("SSettingScene");
 	}
 	#endregion
 }

@@ -34,7 +34,7 @@ public class STitleMenuSlideCtrl : MonoBehaviour {
 			yield return null;
 
 			// No input is handled while a popup is on the title scene.
-			if(HSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle) continue;
+			if(MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle) continue;
 
 			// Exit Game.
 			if(Input.GetKeyDown(KeyCode.Escape)) {

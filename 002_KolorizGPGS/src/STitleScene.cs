@@ -32,6 +32,7 @@ public class STitleScene : HState
 		if(HSingleton<SAnalyticsMng>.I.bOpenDallaliaPlatform)
 		{
 			HSingleton<SAnalyticsMng>.I.bOpenDallaliaPlatform	=	false;
+			HSingleton<SDallaliaPlatformViewMng>.I.OpenDallaliaPlatform();
 		}
 
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using MBelvotecLibrary;
 
-public class STitleSceneMng : HSingletonScene<STitleSceneMng>
+public class STitleSceneMng : MMultiplexSingletonScene<STitleSceneMng>
 {
 	#region[Value]
 	public bool				bIsPopupOnTitle;
@@ -11,9 +11,9 @@ public class STitleSceneMng : HSingletonScene<STitleSceneMng>
 	{
 		// State keys come from each state's class name, so ChangeScene strings must match class
 		// names; a duplicate class throws on Add.
-		cSceneList				=	new System.Collections.Generic.Dictionary<string, HState>();
-		for(int i = 0; i < SceneList.Count; i++)
-			cSceneList.Add(GetClassName(SceneList[i].ToString()), SceneList[i]);
+		cStateList				=	new System.Collections.Generic.Dictionary<string, HState>();
+		for(int i = 0; i < StateList.Count; i++)
+			cStateList.Add(GetClassName(StateList[i].ToString()), StateList[i]);
 	}
 
 	void Start()
@@ -24,7 +24,7 @@ public class STitleSceneMng : HSingletonScene<STitleSceneMng>
 		// 타이틀로 올 때, 프리팹매니저가 소유한 프리팹을 모두 제거한다.
 		HSingleton<HPrefabMng>.I.DestroyPrefabs();
 
-		ChangeScene("STitleScene");
+		ChangeState("STitleScene");
 	}
 	#endregion
 }

@@ -2,21 +2,21 @@ using UnityEngine;
 using System.Collections.Generic;
 using MBelvotecLibrary;
 
-public class STutorialSceneMng : HSingletonScene<STutorialSceneMng>
+public class STutorialSceneMng : MMultiplexSingletonScene<STutorialSceneMng>
 {
     protected STutorialSceneMng() { }
 
     private void Awake()
     {
-        cSceneList = new Dictionary<string, HState>();
-        for (int i = 0; i < SceneList.Count; i++)
+        cStateList = new Dictionary<string, HState>();
+        for (int i = 0; i < StateList.Count; i++)
         {
-            cSceneList.Add(GetClassName(SceneList[i].ToString()), SceneList[i]);
+            cStateList.Add(GetClassName(StateList[i].ToString()), StateList[i]);
         }
     }
     private void Start()
     {
         HSingleton<HPrefabMng>.I.DestroyPrefabs();        
-        ChangeScene("STutorialScene");
+        ChangeState("STutorialScene");
     }
 }

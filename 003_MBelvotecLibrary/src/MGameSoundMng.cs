@@ -18,7 +18,7 @@ namespace MBelvotecLibrary
 
         //- AudioManager
         public GameObject AudioManager = null;
-        private AudioSource Bgm_Audio = null;
+        protected AudioSource Bgm_Audio = null;
         private List<AudioSource> EffectList = null;    //채널 기준 Mixer 장착
         public int nAudioChannels = 10;    //Audio Source 채널.
 
@@ -74,6 +74,7 @@ namespace MBelvotecLibrary
         /// </summary>
         public void Stop(bool _bBGM = false)
         {
+            if (null == GameSoundObjectList) Initialize();
             if (false == _bBGM)
             {
                 for(int i= 0; i < nAudioChannels; i++)
@@ -85,6 +86,7 @@ namespace MBelvotecLibrary
 
         public void SetVolume(float _fSound, bool _bBGM = false)
         {
+            if (null == GameSoundObjectList) Initialize();
             if(false == _bBGM)
             {
                 for (int i = 0; i < nAudioChannels; ++i)

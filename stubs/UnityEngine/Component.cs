@@ -32,6 +32,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return pGameObject.GetComponent<T>(); }
 		public Component GetComponent(Type pType) { return pGameObject.GetComponent(pType); }
+		public T[] GetComponents<T>() { return pGameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false) { return pGameObject.GetComponentsInChildren<T>(bIncludeInactive); }
 
 		public void SendMessage(string sMethodName, object pValue = null, SendMessageOptions eOptions = SendMessageOptions.RequireReceiver)

@@ -31,6 +31,11 @@ namespace UnityEngine
 		public static bool bEcho = true;
 
 		public static int nFrameCount { get; private set; }
+
+		/// <summary>
+		/// Lets the other stand-ins empty their own state with the world's.
+		/// </summary>
+		internal static event Action pResetEvent;
 		public static bool bQuit { get; internal set; }
 
 		#region World
@@ -61,6 +66,8 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Application.Reset(sDataPath, sPersistentDataPath);
+			if (pResetEvent != null)
+				pResetEvent();
 		}
 
 		internal static void Register(GameObject pGameObject)
@@ -74,11 +81,49 @@ namespace UnityEngine
 		/// </summary>
 		internal static void RegisterComponent(Component pComponent)
 		{
+			InitSerializedFields(pComponent, 0);
 			pComponentList.Add(pComponent);
 			if (nBuildDepth > 0)
 				pPendingAwakeList.Add(pComponent);
 			else if (pComponent.gameObject.activeInHierarchy)
 				Wake(pComponent);
+		}
+
+		/// <summary>
+		/// As the engine's serializer does, a serialized field left null gets an empty string, an
+		/// empty array or list, or a new instance of a serializable class.
+		/// </summary>
+		private static void InitSerializedFields(object pTarget, int nDepth)
+		{
+			for (Type pType = pTarget.GetType(); pType != null && pType != typeof(MonoBehaviour) && pType != typeof(object); pType = pType.BaseType)
+			{
+				foreach (FieldInfo pField in pType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (pField.IsInitOnly || pField.IsNotSerialized || pField.GetValue(pTarget) != null)
+						continue;
+					if (!pField.IsPublic && !pField.IsDefined(typeof(SerializeField), false))
+						continue;
+					Type pFieldType = pField.FieldType;
+					if (pFieldType == typeof(string))
+						pField.SetValue(pTarget, string.Empty);
+					else if (pFieldType.IsArray && pFieldType.GetArrayRank() == 1)
+						pField.SetValue(pTarget, Array.CreateInstance(pFieldType.GetElementType(), 0));
+					else if (pFieldType.IsGenericType && pFieldType.GetGenericTypeDefinition() == typeof(List<>))
+						pField.SetValue(pTarget, Activator.CreateInstance(pFieldType));
+					else if (IsSerializableClass(pFieldType) && nDepth < 5)
+					{
+						object pValue = Activator.CreateInstance(pFieldType, true);
+						InitSerializedFields(pValue, nDepth + 1);
+						pField.SetValue(pTarget, pValue);
+					}
+				}
+			}
+		}
+
+		private static bool IsSerializableClass(Type pType)
+		{
+			return pType.IsClass && !pType.IsAbstract && pType.IsSerializable && !typeof(Object).IsAssignableFrom(pType)
+				&& !typeof(Delegate).IsAssignableFrom(pType) && pType.Namespace?.StartsWith("System") != true;
 		}
 
 		internal static IEnumerable<Object> FindActive(Type pType)
@@ -508,7 +553,7 @@ namespace UnityEngine
 		/// <summary>
 		/// OnDisable while it was active, then OnDestroy for whatever had woken; children go too.
 		/// </summary>
-		private static void DestroyNow(Object pObject)
+		internal static void DestroyNow(Object pObject)
 		{
 			if (pObject.bDestroyed)
 				return;

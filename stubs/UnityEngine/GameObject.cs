@@ -76,6 +76,15 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> pResultList = new List<T>();
+			foreach (Component pComponent in pComponentList)
+				if (pComponent is T && !pComponent.bDestroyed)
+					pResultList.Add((T)(object)pComponent);
+			return pResultList.ToArray();
+		}
+
 		public Component GetComponent(Type pType)
 		{
 			foreach (Component pComponent in pComponentList)

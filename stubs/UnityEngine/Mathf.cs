@@ -22,6 +22,16 @@ namespace UnityEngine
 			return a == b ? 0f : Clamp01((fValue - a) / (b - a));
 		}
 
+		public static int RoundToInt(float fValue)
+		{
+			return (int)Math.Round(fValue, MidpointRounding.ToEven);
+		}
+
+		public static int Max(int a, int b)
+		{
+			return a > b ? a : b;
+		}
+
 		public static float Atan2(float y, float x)
 		{
 			return (float)Math.Atan2(y, x);

@@ -69,6 +69,13 @@ namespace UnityEngine
 			EngineHost.QueueDestroy(pObject, fTime);
 		}
 
+		public static void DestroyImmediate(Object pObject)
+		{
+			if (pObject == null)
+				return;
+			EngineHost.DestroyNow(pObject);
+		}
+
 		/// <summary>
 		/// Keeps the root of the object's hierarchy across scene loads.
 		/// </summary>

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Only a field type of the data holders; nothing calls a member of it.
+/// </summary>
+public class SDivisionBulletMovementCtrl : MonoBehaviour
+{
+}
