@@ -105,7 +105,7 @@ public class HPrefabMng : HSingleton<HPrefabMng>
 	#region Overlays
 	public void CreateSLoadingPrefab()
 	{
-		pLoadingObject = CreatePrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SLoadingPrefab");
+		pLoadingObject = CreatePrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SLoadingPrefabMng");
 	}
 
 	/// <summary>
@@ -119,7 +119,7 @@ public class HPrefabMng : HSingleton<HPrefabMng>
 
 	public void CreateSProcessLoadingPrefab()
 	{
-		pProcessLoadingObject = CreatePrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SProcessLoadingPrefab");
+		pProcessLoadingObject = CreatePrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SProcessLoadingPrefabMng");
 	}
 
 	public void DestroySProcessLoadingPrefab()
@@ -130,7 +130,7 @@ public class HPrefabMng : HSingleton<HPrefabMng>
 
 	public void CreateSNoticePopupPrefab(string sText)
 	{
-		SErrorPopupPrefabMng pPopup = CreateOverlapPrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SErrorPopupPrefab").GetComponent<SErrorPopupPrefabMng>();
+		SErrorPopupPrefabMng pPopup = CreateOverlapPrefab("PopupOffset", E_H_RESOURCELOAD.E_0_Common, "SErrorPopupPrefabMng").GetComponent<SErrorPopupPrefabMng>();
 		pPopup.eType = E_S_ERROR_TYPE.E_NOTICE;
 		pPopup.pLabel.text = sText;
 	}

@@ -133,6 +133,9 @@ public class SErrorPopupPrefabMng : HSingleton<SErrorPopupPrefabMng> {
 		// 0.65 seconds covers the reverse tweens before the object is destroyed.
 		yield return new WaitForSeconds(0.65f);
 
+		if(Application.loadedLevelName.Equals("2_TitleScene")) {
+			MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	= false;
+		}
 		Destroy(this.gameObject);
 	}
 

@@ -129,6 +129,7 @@ public class SNickNameSetPopupPrefab : MonoBehaviour
 		// The wait of 0.65s is meant to let the reversed tweens finish before the object is
 		// removed.
 		yield return new WaitForSeconds(0.65f);
+		MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	=	false;
 		Destroy(gameObject);
 	}
 

@@ -269,6 +269,8 @@ public class SPatternGameMng : HSingleton<SPatternGameMng>
                 pCreated.transform.parent = GameObject.Find("MultiGame_Enemy").transform;
                 pCreated.transform.localPosition = Vector3.zero;
                 pCreated.transform.localScale = Vector3.one;
+                // Each bullet is listed in creation order, so that a hit can name it by its index.
+                MMultiplexSingletonScene<SMultiGameStateMng>.I.pBulletList.AddRange(pCreated.GetComponentsInChildren<SBulletBase>(true));
                 yield return new WaitForSeconds(0.1f);
             }
 

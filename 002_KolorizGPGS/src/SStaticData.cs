@@ -64,9 +64,9 @@ public static class SStaticData
 
 	public static class EnemyValue
 	{
-		public const int Cure = 3;
-		public const int CircleDamage = 10;
-		public const int CircleBounceDamage = 15;
+		public const int Cure = 5;
+		public const int CircleDamage = 20;
+		public const int CircleBounceDamage = 25;
 	}
 
 	// In the order of E_S_CHAR_MOVE_TYPE.

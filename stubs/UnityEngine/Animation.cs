@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's legacy animation (UnityEngine.Animation), not the engine itself:
 // nothing moves; a component plays the clips the host added, is playing until the clip's length
-// in scaled time has passed (unless it loops), and keeps each state's normalized time.
+// in scaled time has passed (unless it loops), keeps each state's normalized time, and sends each
+// clip event's function to its object when the clip passes the event's time.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,10 +14,23 @@ namespace UnityEngine
 		ClampForever = 8
 	}
 
+	public sealed class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public sealed class AnimationClip : Object
 	{
+		internal readonly List<AnimationEvent> pEventList = new List<AnimationEvent>();
+
 		public float length;
 		public WrapMode wrapMode;
+
+		public void AddEvent(AnimationEvent pEvent)
+		{
+			pEventList.Add(pEvent);
+		}
 	}
 
 	public sealed class AnimationState
@@ -41,6 +55,7 @@ namespace UnityEngine
 		private AnimationState pPlaying;
 
 		public AnimationClip clip;
+		public bool playAutomatically = true;
 
 		public bool isPlaying { get { return pPlaying != null; } }
 
@@ -91,16 +106,30 @@ namespace UnityEngine
 		{
 		}
 
+		/// <summary>
+		/// Called by the engine each time the object wakes or is enabled.
+		/// </summary>
+		internal void OnEnabled()
+		{
+			if (playAutomatically)
+				Play();
+		}
+
 		void ITicked.Tick(float fUnscaledDeltaTime)
 		{
-			if (pPlaying == null || !enabled)
+			if (pPlaying == null || !enabled || !gameObject.activeInHierarchy)
 				return;
-			pPlaying.time += Time.deltaTime;
-			if (pPlaying.wrapMode != WrapMode.Loop && pPlaying.time >= pPlaying.length)
+			AnimationState pState = pPlaying;
+			float fFrom = pState.time;
+			pState.time += Time.deltaTime;
+			if (pState.wrapMode != WrapMode.Loop && pState.time >= pState.length)
 			{
-				pPlaying.time = pPlaying.length;
+				pState.time = pState.length;
 				pPlaying = null;
 			}
+			foreach (AnimationEvent pEvent in pState.pClip.pEventList.ToArray())
+				if (pEvent.time > fFrom && pEvent.time <= pState.time)
+					gameObject.SendMessage(pEvent.functionName, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

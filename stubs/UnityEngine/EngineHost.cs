@@ -149,7 +149,11 @@ namespace UnityEngine
 			}
 			Behaviour pBehaviour = pComponent as Behaviour;
 			if (pBehaviour != null && pBehaviour.enabled && !pComponent.bDestroyed && pComponent.gameObject.activeInHierarchy)
+			{
 				CallMessage(pComponent, "OnEnable");
+				if (pComponent is Animation)
+					((Animation)pComponent).OnEnabled();
+			}
 		}
 
 		internal static void PropagateActive(GameObject pGameObject, bool bActive)
@@ -273,7 +277,10 @@ namespace UnityEngine
 		public static void LoadScene(string sLevelName)
 		{
 			if (RequestLevel(sLevelName) != null)
+			{
 				LoadPendingLevel();
+				DestroyQueued();
+			}
 		}
 
 		private static void LoadPendingLevel()
@@ -509,14 +516,25 @@ namespace UnityEngine
 					pDestroyList.Add(pPair.Key);
 				}
 			}
+			DestroyQueued();
+			if (sPendingLevel != null)
+			{
+				LoadPendingLevel();
+				DestroyQueued();
+			}
+		}
+
+		/// <summary>
+		/// What was destroyed while a scene loaded goes before the next frame, so it never starts.
+		/// </summary>
+		private static void DestroyQueued()
+		{
 			while (pDestroyList.Count > 0)
 			{
 				Object pObject = pDestroyList[0];
 				pDestroyList.RemoveAt(0);
 				DestroyNow(pObject);
 			}
-			if (sPendingLevel != null)
-				LoadPendingLevel();
 		}
 
 		public static void Run(float fSeconds, float fDeltaTime = 1f / 60f)

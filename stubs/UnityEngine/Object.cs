@@ -110,7 +110,9 @@ namespace UnityEngine
 			GameObject pPrefab = pOriginal as GameObject;
 			if (pPrefab == null && pOriginal is Component)
 				pPrefab = ((Component)pOriginal).gameObject;
-			if (pPrefab == null || pPrefab.pPrefabBuilder == null)
+			if (pPrefab == null)
+				throw new ArgumentException("The Object you want to instantiate is null.");
+			if (pPrefab.pPrefabBuilder == null)
 				throw new ArgumentException("Only prefabs loaded from Resources can be instantiated here.");
 
 			GameObject pCopy = EngineHost.BuildPrefab(pPrefab);
