@@ -44,12 +44,15 @@ namespace Player
 		/// </summary>
 		public static T Own<T>(T pComponent) where T : Component
 		{
-			SetOwn(pComponent, "pGameObject", pComponent.gameObject);
-			SetOwn(pComponent, "pTransform", pComponent.transform);
+			Set(pComponent, "pGameObject", pComponent.gameObject);
+			Set(pComponent, "pTransform", pComponent.transform);
 			return pComponent;
 		}
 
-		private static void SetOwn(Component pComponent, string sField, object pValue)
+		/// <summary>
+		/// Sets the script's public field of that name, when it has one that is still empty.
+		/// </summary>
+		public static void Set(Component pComponent, string sField, object pValue)
 		{
 			System.Reflection.FieldInfo pField = pComponent.GetType().GetField(sField);
 			if (pField != null && pField.FieldType.IsInstanceOfType(pValue) && pField.GetValue(pComponent) == null)

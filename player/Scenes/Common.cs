@@ -54,28 +54,36 @@ namespace Player
 			EngineHost.RegisterPrefab("0_Common/1_Prefabs/SProcessLoadingPrefabMng", ProcessLoadingOverlay);
 		}
 
+		/// <summary>
+		/// The parts both popups open with, which their scripts keep under the same names: a fade,
+		/// and a back, title, cursor and underline that each fade in and play an animation.
+		/// </summary>
+		public static GameObject[] PopupParts(MonoBehaviour pPopup, string sTitleSprite)
+		{
+			GameObject pRoot = pPopup.gameObject;
+			Set(pPopup, "pFadeTAlpha", Alpha(Sprite(pRoot, "Fade", "Popup_Fade", 0f), 0f, 0.7f, 0.4f));
+			string[] sPartArray = { "Back", "Title", "Cursor", "Line" };
+			string[] sSpriteArray = { "Popup_Back", sTitleSprite, "Popup_Cursor", "Popup_Line" };
+			string[] sAnimationArray = { "pBackAnimation", "pTitleAnimation", "pCursorAnimation", "pUnderLineAnimation" };
+			float[] fLengthArray = { 0.4f, 0.3f, 0.6f, 0.35f };
+			return Many(4, i =>
+			{
+				UISprite pPart = Sprite(pRoot, sPartArray[i], sSpriteArray[i], 0f);
+				Set(pPopup, "p" + sPartArray[i] + "TAlpha", Alpha(pPart, 0f, 1f, i == 0 ? 0.4f : 0.3f));
+				Set(pPopup, sAnimationArray[i], Anim(pPart.gameObject, fLengthArray[i], "Popup_" + sPartArray[i] + "Appearance"));
+				return pPart.gameObject;
+			});
+		}
+
 		private static void ErrorPopup(GameObject pRoot)
 		{
 			SErrorPopupPrefabMng pPopup = Own(pRoot.AddComponent<SErrorPopupPrefabMng>());
-			pPopup.pFadeTAlpha = Alpha(Sprite(pRoot, "Fade", "Popup_Fade", 0f), 0f, 0.7f, 0.4f);
-			UISprite pBack = Sprite(pRoot, "Back", "Popup_Back", 0f);
-			pPopup.pBackTAlpha = Alpha(pBack, 0f, 1f, 0.4f);
-			pPopup.pBackAnimation = Anim(pBack.gameObject, 0.4f, "Popup_BackAppearance");
-			UISprite pTitle = Sprite(pRoot, "Title", "Popup_Title", 0f);
-			pPopup.pTitleTAlpha = Alpha(pTitle, 0f, 1f, 0.3f);
-			pPopup.pTitleAnimation = Anim(pTitle.gameObject, 0.3f, "Popup_TitleAppearance");
-			UISprite pCursor = Sprite(pRoot, "Cursor", "Popup_Cursor", 0f);
-			pPopup.pCursorTAlpha = Alpha(pCursor, 0f, 1f, 0.3f);
-			pPopup.pCursorAnimation = Anim(pCursor.gameObject, 0.6f, "Popup_CursorBlink");
-			UISprite pLine = Sprite(pRoot, "Line", "Popup_Line", 0f);
-			pPopup.pLineTAlpha = Alpha(pLine, 0f, 1f, 0.3f);
-			pPopup.pUnderLineAnimation = Anim(pLine.gameObject, 0.35f, "Popup_UnderLineAppearance");
+			pPopup.pGameObjectArray = PopupParts(pPopup, "Popup_Title");
 			pPopup.pLabel = Label(pRoot, "Text", "Connection failed");
 			pPopup.pTextTAlpha = Alpha(pPopup.pLabel, 0f, 1f, 0.3f);
 			pPopup.pOkTAlpha = Alpha(Sprite(pRoot, "Ok", "Popup_Ok", 0f), 0f, 1f, 0.3f);
 			pPopup.pFadeCloseTAlpha = Alpha(Sprite(pRoot, "FadeClose", "Fade_Black", 0f), 0f, 1f, 0.7f);
 			pPopup.pOkCol = Box(pRoot, false);
-			pPopup.pGameObjectArray = new[] { pBack.gameObject, pTitle.gameObject, pCursor.gameObject, pLine.gameObject };
 		}
 
 		private static void LoadingOverlay(GameObject pRoot)

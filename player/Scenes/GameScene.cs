@@ -25,15 +25,19 @@ namespace Player
 				new SBGMSoundCheck { fStartTime = 0f, sSoundName = "Game_Stage1" },
 				new SBGMSoundCheck { fStartTime = 60f, sSoundName = "Game_Stage2" }
 			};
-			pPatternMng.pStageSpriteCheck = new[]
-			{
-				new SStageSpriteCheck { fStartTime = 0.5f, sSpriteName = "Stage_1", sAchievementName = KolorizClass.achievement_level_1_clear },
-				new SStageSpriteCheck { fStartTime = 30f, sSpriteName = "Stage_2", sAchievementName = KolorizClass.achievement_level_2_clear },
-				new SStageSpriteCheck { fStartTime = 60f, sSpriteName = "Stage_3", sAchievementName = KolorizClass.achievement_level_3_clear },
-				new SStageSpriteCheck { fStartTime = 90f, sSpriteName = "Stage_4", sAchievementName = KolorizClass.achievement_wecome_to_our_last_level }
-			};
+			pPatternMng.pStageSpriteCheck = StageSpriteChecks();
 			pPatternMng.fFallBackTime = 120f;
 			pPatternMng.fFallBackAmount = 60f;
+		}
+
+		/// <summary>
+		/// The four stage banners, each with its achievement, by play time.
+		/// </summary>
+		public static SStageSpriteCheck[] StageSpriteChecks()
+		{
+			string[] sAchievementArray = { KolorizClass.achievement_level_1_clear, KolorizClass.achievement_level_2_clear, KolorizClass.achievement_level_3_clear, KolorizClass.achievement_wecome_to_our_last_level };
+			float[] fStartTimeArray = { 0.5f, 30f, 60f, 90f };
+			return Many(4, i => new SStageSpriteCheck { fStartTime = fStartTimeArray[i], sSpriteName = "Stage_" + (i + 1), sAchievementName = sAchievementArray[i] });
 		}
 
 		/// <summary>

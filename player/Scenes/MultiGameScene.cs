@@ -1,4 +1,3 @@
-using KolorizGPGS;
 using MBelvotecLibrary;
 using UnityEngine;
 using static Player.Kit;
@@ -103,13 +102,7 @@ namespace Player
 			pPatternMng.pPhotonView = pRoot.AddComponent<PhotonView>();
 			pPatternMng.sCreateGroupName = new[] { "SPatternGroup_1", "SPatternGroup_2" };
 			pPatternMng.pBGMSoundCheck = new[] { new SBGMSoundCheck { fStartTime = 0f, sSoundName = "Game_Stage1" } };
-			pPatternMng.pStageSpriteCheck = new[]
-			{
-				new SStageSpriteCheck { fStartTime = 0.5f, sSpriteName = "Stage_1", sAchievementName = KolorizClass.achievement_level_1_clear },
-				new SStageSpriteCheck { fStartTime = 30f, sSpriteName = "Stage_2", sAchievementName = KolorizClass.achievement_level_2_clear },
-				new SStageSpriteCheck { fStartTime = 60f, sSpriteName = "Stage_3", sAchievementName = KolorizClass.achievement_level_3_clear },
-				new SStageSpriteCheck { fStartTime = 90f, sSpriteName = "Stage_4", sAchievementName = KolorizClass.achievement_wecome_to_our_last_level }
-			};
+			pPatternMng.pStageSpriteCheck = GameScene.StageSpriteChecks();
 			pPatternMng.fFallBackTime = 120f;
 			pPatternMng.fFallBackAmount = 60f;
 		}

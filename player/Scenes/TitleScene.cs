@@ -39,19 +39,7 @@ namespace Player
 		public static void NickNamePopup(GameObject pRoot)
 		{
 			SNickNameSetPopupPrefab pPopup = pRoot.AddComponent<SNickNameSetPopupPrefab>();
-			pPopup.pFadeTAlpha = Alpha(Sprite(pRoot, "Fade", "Popup_Fade", 0f), 0f, 0.7f, 0.4f);
-			UISprite pBack = Sprite(pRoot, "Back", "Popup_Back", 0f);
-			pPopup.pBackTAlpha = Alpha(pBack, 0f, 1f, 0.4f);
-			pPopup.pBackAnimation = Anim(pBack.gameObject, 0.4f, "Popup_BackAppearance");
-			UISprite pTitle = Sprite(pRoot, "Title", "Popup_NickName", 0f);
-			pPopup.pTitleTAlpha = Alpha(pTitle, 0f, 1f, 0.3f);
-			pPopup.pTitleAnimation = Anim(pTitle.gameObject, 0.3f, "Popup_TitleAppearance");
-			UISprite pCursor = Sprite(pRoot, "Cursor", "Popup_Cursor", 0f);
-			pPopup.pCursorTAlpha = Alpha(pCursor, 0f, 1f, 0.3f);
-			pPopup.pCursorAnimation = Anim(pCursor.gameObject, 0.6f, "Popup_CursorBlink");
-			UISprite pLine = Sprite(pRoot, "Line", "Popup_Line", 0f);
-			pPopup.pLineTAlpha = Alpha(pLine, 0f, 1f, 0.3f);
-			pPopup.pUnderLineAnimation = Anim(pLine.gameObject, 0.35f, "Popup_UnderLineAppearance");
+			Common.PopupParts(pPopup, "Popup_NickName");
 			GameObject pInput = Make("NickNameInput", pRoot);
 			pPopup.pInput = pInput.AddComponent<UIInput>();
 			pPopup.pInput.enabled = false;

@@ -38,7 +38,6 @@ namespace UnityEngine
 		internal AnimationClip pClip;
 		public float time;
 
-		public string name { get { return pClip.name; } }
 		public float length { get { return pClip.length; } }
 		public WrapMode wrapMode { get { return pClip.wrapMode; } }
 

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's value types (UnityEngine.Color, Rect), not the engine itself.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Color
@@ -14,11 +12,6 @@ namespace UnityEngine
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public struct Rect

@@ -31,14 +31,8 @@ namespace UnityEngine
 		internal override void SetName(string sValue) { if (pGameObject == null) base.SetName(sValue); else pGameObject.name = sValue; }
 
 		public T GetComponent<T>() { return pGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type pType) { return pGameObject.GetComponent(pType); }
 		public T[] GetComponents<T>() { return pGameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false) { return pGameObject.GetComponentsInChildren<T>(bIncludeInactive); }
-
-		public void SendMessage(string sMethodName, object pValue = null, SendMessageOptions eOptions = SendMessageOptions.RequireReceiver)
-		{
-			pGameObject.SendMessage(sMethodName, pValue, eOptions);
-		}
 	}
 
 	public class Behaviour : Component
@@ -60,8 +54,6 @@ namespace UnityEngine
 					EngineHost.CallMessage(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return bEnabled && pGameObject != null && pGameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

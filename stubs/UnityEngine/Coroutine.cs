@@ -54,6 +54,5 @@ namespace UnityEngine
 		internal bool bIsDone;
 
 		public bool isDone { get { return bIsDone; } }
-		public float progress { get { return bIsDone ? 1f : 0f; } }
 	}
 }

@@ -17,8 +17,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string sName) : this(sName, true) { }
 
 		internal GameObject(string sName, bool bInScene)
@@ -138,11 +136,6 @@ namespace UnityEngine
 			}
 			if (!bReceived && eOptions == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + sMethodName + " has no receiver!");
-		}
-
-		public void SendMessage(string sMethodName, SendMessageOptions eOptions)
-		{
-			SendMessage(sMethodName, null, eOptions);
 		}
 
 		/// <summary>

@@ -50,12 +50,6 @@ namespace UnityEngine
 		private readonly Dictionary<string, Color> pColorDict = new Dictionary<string, Color>();
 
 		public void SetColor(string sName, Color pColor) { pColorDict[sName] = pColor; }
-
-		public Color GetColor(string sName)
-		{
-			Color pColor;
-			return pColorDict.TryGetValue(sName, out pColor) ? pColor : new Color(0f, 0f, 0f, 0f);
-		}
 	}
 
 	public class Renderer : Behaviour
