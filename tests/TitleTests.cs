@@ -28,8 +28,10 @@ namespace Tests
 			Wait(5.6f);
 			Assert.Contains("[Movie] Logo_Video.mp4", Lines);
 			Assert.True(Get<SLogoScene>().bIsSkippable);
-			Wait(5f);
+			Do("tap SLogoScene SkipCI");
+			Wait(4.4f);
 			Assert.Equal("2_TitleScene", Application.loadedLevelName);
+			Assert.Single(Lines, sLine => sLine.StartsWith("[Movie]"));
 			Assert.Same(pMngs, GameObject.Find("0_Mngs"));
 			AssertClean();
 		}

@@ -44,6 +44,7 @@ public class SLogoScene : HState {
 		this.bIsSkippableCI	= true;
 		yield return new WaitForSeconds(3.0f);
 
+		this.bIsSkippableCI	= false;
 		this.pDallaliaTAlpha.PlayReverse();
 		yield return new WaitForSeconds(1.1f);
 		// Plays the logo video full screen with no controls; the wait after it starts counts from
