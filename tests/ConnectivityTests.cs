@@ -95,6 +95,14 @@ namespace Tests
 			Assert.Equal("False|True|Connection Error:503 Service Unavailable.. [SConnectivityCtrl/tryWebConnect]", pReportList[1]);
 			RunUntilReports(3, 5);
 			Assert.StartsWith("False|False|Connection Error:503", pReportList[2]);
+
+			pCtrl.StopWebConnect();
+			for (int i = 0; i < 180; i++)
+			{
+				Thread.Sleep(5);
+				EngineHost.Frame(1f / 60f);
+			}
+			Assert.Equal(3, pReportList.Count);
 		}
 
 		[Fact]

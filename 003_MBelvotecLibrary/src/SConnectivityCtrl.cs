@@ -67,10 +67,7 @@ namespace MBelvotecLibrary
 		
 		public void StopWebConnect()
 		{
-			// A new enumerator instance is passed here, not the running one, so these calls may
-			// not stop the loops.
-			StopCoroutine(tryWebConnect());
-			StopCoroutine(WebConnectionTimeout(null, 0f));	
+			StopAllCoroutines();
 		}
 
 		
