@@ -171,33 +171,44 @@ namespace Player
 		}
 
 		/// <summary>
-		/// As NGUI does, an object whose colliders are all switched off takes no tap.
+		/// The object of that name, unless, as NGUI does, its colliders are all switched off: then it
+		/// takes no tap, press or drag.
 		/// </summary>
-		private static void Tap(string sName, string sMethod)
+		private static GameObject Touchable(string sName)
 		{
 			GameObject pObject = Find(sName);
 			if (pObject == null)
-				return;
+				return null;
 			Collider[] pColliderArray = pObject.GetComponents<Collider>();
 			if (pColliderArray.Length > 0 && Array.TrueForAll(pColliderArray, pCollider => !pCollider.enabled))
 			{
 				Print("[Player] " + pObject.name + " takes no tap now");
-				return;
+				return null;
 			}
-			pObject.SendMessage(sMethod, null, SendMessageOptions.RequireReceiver);
+			return pObject;
+		}
+
+		private static void Tap(string sName, string sMethod)
+		{
+			GameObject pObject = Touchable(sName);
+			if (pObject != null)
+				pObject.SendMessage(sMethod, null, SendMessageOptions.RequireReceiver);
 		}
 
 		private static void Send(string sName, string sMethod, object pValue)
 		{
-			GameObject pObject = Find(sName);
+			GameObject pObject = Touchable(sName);
 			if (pObject != null)
 				EngineHost.Send(pObject, sMethod, pValue);
 		}
 
 		private static void Drag(string sName, Vector2 pDelta)
 		{
-			Send(sName, "OnPress", true);
-			Send(sName, "OnDrag", pDelta);
+			GameObject pObject = Touchable(sName);
+			if (pObject == null)
+				return;
+			EngineHost.Send(pObject, "OnPress", true);
+			EngineHost.Send(pObject, "OnDrag", pDelta);
 		}
 
 		private static void Hit(string sName, string sOther, string sMessage)

@@ -66,9 +66,11 @@ namespace Tests
 			Wait(0.3f);
 			Assert.NotEqual(nWidth, pFocus.pSprite.width);
 
-			Do("tap STutorialTextBoxAnimation StartAnimation", "wait 1.2");
 			Assert.True(Commands.Find("TextBox").activeSelf);
 			Assert.True(Commands.Find("TextPanel").GetComponent<UISprite>().alpha > 0.9f);
+			Vector3 pPosition = pCharacter.pTransform.localPosition;
+			Do("drag SJoystick 60 0", "wait 0.5");
+			Assert.Equal(pPosition, pCharacter.pTransform.localPosition);
 
 			Do("touch 2 600 300", "wait 1", "touch 0");
 			Assert.Equal(1f, Time.timeScale);

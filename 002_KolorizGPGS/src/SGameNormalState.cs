@@ -46,6 +46,7 @@ public class SGameNormalState : HState
 	{
 		MMultiplexSingletonScene<SCharacterStateMng>.I.ChangeState("SCharacterNormalState", false, new object[0]);
 		HSingleton<SJoystickMng>.I.pBoxCollider.enabled = false;
+		HSingleton<STutorialTextBoxAnimation>.I.StartAnimation();
 	}
 
 	/// <summary>
