@@ -114,7 +114,9 @@ namespace Tests
 			Assert.Equal(Get<SGameSceneSingletonMng>().nGameScore.ToString(), Get<SResultPopupPrefab>().pScoreLabel.text);
 			Assert.Single(GetAll<SCharacterDieParticlePrefab>());
 
-			Do("tap SResultPopupPrefab OnReviveReleaseEvent", "wait 1");
+			Do("tap ReviveButton");
+			Assert.Contains("[Player] ReviveButton takes no tap now", Lines);
+			Do("wait 1", "tap ReviveButton", "wait 1");
 			Assert.Null(Get<SResultPopupPrefab>());
 			Assert.Equal(50, pCharacter.nCharacterHealth);
 			Assert.True(HasState(pCharacter.GetCurrentState(), "SCharacterNormalState"));
@@ -125,7 +127,9 @@ namespace Tests
 			WaitUntil(() => Get<SResultPopupPrefab>() != null, 1f);
 			Assert.Equal("SResultPopupSinglePrefab(Clone)", Get<SResultPopupPrefab>().name);
 			Assert.Null(Commands.Find("ReviveButton"));
-			Do("tap SResultPopupSinglePrefab OnExitReleaseEvent", "wait 1");
+			Do("wait 1", "tap ExitButton", "tap ExitButton", "wait 1");
+			Assert.Contains("[Player] ExitButton takes no tap now", Lines);
+			Assert.Single(Lines, sLine => sLine.StartsWith("[Analytics] InGameData"));
 			Assert.Contains(Lines, sLine => sLine.StartsWith("[Analytics] InGameData {PlayCountPerAll=0, Stage1Reached=True") && sLine.EndsWith("ReviveUsed=True}"));
 			Assert.Equal("2_TitleScene", Application.loadedLevelName);
 			AssertClean();

@@ -321,10 +321,15 @@ namespace Player
 		{
 			SResultPopupPrefab pPopup = pRoot.AddComponent<SResultPopupPrefab>();
 			pPopup.pScoreLabel = Label(pRoot, "ScoreLabel");
-			BoxCollider pCollider;
-			if (bRevive)
-				Button(pRoot, "ReviveButton", out pCollider);
-			Button(pRoot, "ExitButton", out pCollider);
+			foreach (string sButton in bRevive ? new[] { "ReviveButton", "ExitButton" } : new[] { "ExitButton" })
+			{
+				BoxCollider pCollider;
+				Button(pRoot, sButton, out pCollider);
+				SResultPopupButton pButton = pCollider.gameObject.AddComponent<SResultPopupButton>();
+				pButton.pPopup = pPopup;
+				pButton.pCollider = pCollider;
+				pButton.bIsReviveButton = sButton == "ReviveButton";
+			}
 		}
 
 		private static void HPLabel(GameObject pRoot, Color pColor)
