@@ -208,6 +208,8 @@ namespace Tests
 		{
 			Open("4_GameScene", 0.1f);
 			SLoadingPrefabMng pLoading = Get<SLoadingPrefabMng>();
+			UIWidget pBack = pLoading.pBackTAlpha.GetComponent<UIWidget>();
+			Assert.InRange(pBack.alpha, 0.05f, 0.3f);
 			Assert.Contains("\n", pLoading.pTipLabel.text);
 			Assert.Equal(Common.nUILayer, pLoading.pGameObjectArray[0].layer);
 			Assert.Contains("[Log] [Ads] banner shown", Lines);
@@ -215,7 +217,11 @@ namespace Tests
 			Assert.Equal("Loading..", pLoading.pLoadingLabel.text);
 			Do("wait 0.3");
 			Assert.Equal("Loading...", pLoading.pLoadingLabel.text);
-			WaitUntil(() => pLoading == null, 2f);
+			Assert.Equal(1f, pBack.alpha);
+			WaitUntil(() => pLoading.pBackTAlpha.enabled, 2f);
+			Do("wait 0.35");
+			Assert.InRange(pBack.alpha, 0.4f, 0.6f);
+			WaitUntil(() => pLoading == null, 1f);
 			Assert.Equal("[Log] [Ads] banner hidden", Lines.Last(sLine => sLine.Contains("banner")));
 
 			HSingleton<HPrefabMng>.I.CreateSProcessLoadingPrefab();
@@ -225,7 +231,9 @@ namespace Tests
 			Do("wait 0.95");
 			Assert.Equal("Creating Patterns..", pProcess.pLoadingLabel.text);
 			HSingleton<HPrefabMng>.I.DestroySProcessLoadingPrefab();
-			Do("wait 0.8");
+			Do("wait 0.35");
+			Assert.InRange(pProcess.pBackTAlpha.GetComponent<UIWidget>().alpha, 0.4f, 0.6f);
+			Do("wait 0.45");
 			Assert.True(pProcess == null);
 		}
 	}

@@ -101,6 +101,8 @@ namespace Player
 			pLoading.pSummaryTAlpha = Alpha(Label(pRoot, "SummaryLabel", "TIP"), 0f, 1f, 0.7f);
 			pLoading.sTipText = new[] { "Catch the bullets of your own colour.\\nThey heal you.", "Two fingers slow time down,\\nbut it costs health." };
 			pLoading.pGameObjectArray = new[] { pBack.gameObject, pIcon.gameObject };
+			foreach (UITweener pTween in pRoot.GetComponentsInChildren<UITweener>())
+				pTween.PlayForward();
 		}
 
 		private static void ProcessLoadingOverlay(GameObject pRoot)
@@ -115,6 +117,8 @@ namespace Player
 			pLoading.pLoadingLabel = Label(pRoot, "LoadingLabel", "Loading");
 			pLoading.pLabelTAlpha = Alpha(pLoading.pLoadingLabel, 0f, 1f, 0.7f);
 			pLoading.pGameObjectArray = new[] { pBack.gameObject, pIcon.gameObject };
+			foreach (UITweener pTween in pRoot.GetComponentsInChildren<UITweener>())
+				pTween.PlayForward();
 		}
 	}
 }
