@@ -20,6 +20,8 @@ namespace Player
 			pScene.pMessageTPos = Position(pMessage, V(0f, 200f), V(0f, 160f), 0.4f);
 			pScene.pMessageBoxTAlpha = Alpha(Sprite(pRoot, "MessageBox", "Lobby_MessageBox", 0f), 0f, 1f, 0.4f);
 			pScene.pHomeTAlpha = Alpha(Sprite(pRoot, "Home", "Lobby_Home", 0f), 0f, 1f, 0.4f);
+			Box(pScene.pHomeTAlpha.gameObject);
+			pScene.pHomeTAlpha.gameObject.AddComponent<SChangeSceneBtn>().sLoadLevelName = "2_TitleScene";
 			pScene.pHomeBoxTAlpha = Alpha(Sprite(pRoot, "HomeBox", "Lobby_HomeBox", 0f), 0f, 1f, 0.4f);
 			pScene.pNickNameLabel = Label(pRoot, "NickNameLabel");
 			pScene.pSubHeaderTransform = At(Make("SubHeader", pRoot), -300f, 200f).transform;
