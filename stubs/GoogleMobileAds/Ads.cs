@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), not the ads SDK: no ad is
-// fetched or shown; a banner and an interstitial keep their state and print it, and an
-// interstitial that is shown is closed at once, which raises OnAdClosed.
+// fetched or shown; a banner prints what it is asked, an interstitial keeps whether it is loaded
+// and prints it, and one that is shown is closed at once, which raises OnAdClosed.
 using System;
 using UnityEngine;
 
@@ -32,33 +32,23 @@ namespace GoogleMobileAds.Api
 	{
 		private readonly string sAdUnitId;
 
-		public bool bLoaded { get; private set; }
-		public bool bVisible { get; private set; }
-
 		public BannerView(string sAdUnitId, AdSize pSize, AdPosition ePosition)
 		{
 			this.sAdUnitId = sAdUnitId;
 		}
 
-		/// <summary>
-		/// A loaded banner shows until it is hidden.
-		/// </summary>
 		public void LoadAd(AdRequest pRequest)
 		{
-			bLoaded = true;
-			bVisible = true;
 			Debug.Log("[Ads] banner " + sAdUnitId + " loaded");
 		}
 
 		public void Show()
 		{
-			bVisible = true;
 			Debug.Log("[Ads] banner shown");
 		}
 
 		public void Hide()
 		{
-			bVisible = false;
 			Debug.Log("[Ads] banner hidden");
 		}
 	}

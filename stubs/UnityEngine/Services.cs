@@ -37,12 +37,9 @@ namespace UnityEngine
 	{
 		private sealed class LocalUser : ILocalUser
 		{
-			public bool authenticated { get; private set; }
-
 			public void Authenticate(Action<bool> pCallback)
 			{
 				EngineHost.Write("[Social] sign in");
-				authenticated = true;
 				pCallback(true);
 			}
 		}
@@ -68,24 +65,17 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> pCallback);
 	}
 }
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult
-	{
-		Ok
-	}
-
 	public static class Analytics
 	{
-		public static AnalyticsResult CustomEvent(string sEventName, IDictionary<string, object> pEventData)
+		public static void CustomEvent(string sEventName, IDictionary<string, object> pEventData)
 		{
 			EngineHost.Write("[Analytics] " + sEventName + " {" + string.Join(", ", pEventData.Select(pPair => pPair.Key + "=" + pPair.Value)) + "}");
-			return AnalyticsResult.Ok;
 		}
 	}
 }
