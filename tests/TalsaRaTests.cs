@@ -43,6 +43,11 @@ namespace Tests
 			Assert.Equal(2, pInfoList.Count);
 			Assert.Equal(98304, pInfoList[0].tValue ^ 1234);
 			Assert.Equal(-147456, pInfoList[1].tValue ^ 1234);
+
+			// An added value's check holds the value, as the one SetValue builds for it.
+			int nAddedCompare = pInfoList[0].tCompare;
+			Assert.True(pStore.SetValue(0, 1.5f));
+			Assert.Equal(nAddedCompare, pInfoList[0].tCompare);
 		}
 
 		private class Receiver : MonoBehaviour

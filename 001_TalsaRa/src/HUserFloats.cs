@@ -57,15 +57,14 @@ namespace TalsaRa
 
                     if (bDebugFlag)
                     {
-                        hsBuffer.tValue = FToFix(fValue);
+                        nConvertBuffer = hsBuffer.tValue;
                     }
                     else
                     {
-                        hsBuffer.tValue = FToFix(fValue) ^ nConvertValue;
+                        nConvertBuffer = hsBuffer.tValue ^ nConvertValue;
                     }
 
-                    // Here nConvertBuffer stays 0, so the check is address ^ key and leaves the
-                    // value out.
+                    // In both branches nConvertBuffer ends up as the plain fixed-point value.
                     hsBuffer.tCompare = (nPintLocation ^ nConvertBuffer) ^ nConvertValue;
                 }
             }
