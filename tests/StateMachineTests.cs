@@ -131,10 +131,44 @@ namespace Tests
 			foreach (string sState in sOrderArray)
 				pMachine.Call("ChangeState", sState, false, new object[0]);
 
-			Assert.Same(pMachine.Current, pMachine.Prev(0));
-			Assert.NotNull(pMachine.Prev(2));
+			// Copies of the sets before the last three changes, oldest first.
+			Assert.Equal(new[] { "StateB", "StateC", "StateA" }, new[] { Names(pMachine.Prev(0)), Names(pMachine.Prev(1)), Names(pMachine.Prev(2)) });
 			Assert.Null(pMachine.Prev(3));
 			Assert.Null(pMachine.Prev(-1));
+		}
+
+		private static string Names(List<HState> pStateList)
+		{
+			return string.Join(",", pStateList.ConvertAll(pState => pState.GetType().Name));
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void StateMachine_AddAndSubKeepTheHistoryInStepWithItsCounter(bool bSingleton)
+		{
+			Machine pMachine = Build(bSingleton);
+			pMachine.Call("ChangeState", "StateA", false, new object[0]);
+			pMachine.Call("AddState", "StateB", false, new object[0]);
+			pMachine.Call("ChangeState", "StateC", false, new object[0]);
+			pMachine.Call("AddState", "StateA", false, new object[0]);
+			Assert.Equal(new[] { "StateA", "StateA,StateB", "StateC,StateB" }, new[] { Names(pMachine.Prev(0)), Names(pMachine.Prev(1)), Names(pMachine.Prev(2)) });
+
+			// Each removed state takes the newest history entry with it.
+			pMachine.Call("AllSubState");
+			pMachine.Call("AddState", "StateB", false, new object[0]);
+			Assert.Equal(new[] { "StateA", "StateC" }, new[] { Names(pMachine.Prev(0)), Names(pMachine.Prev(1)) });
+			Assert.Null(pMachine.Prev(2));
+			Assert.Equal("StateC,StateB", Names(pMachine.Current));
+
+			// A state added without a history entry takes none when it goes, and the counter stays at zero.
+			Machine pOther = Build(bSingleton);
+			pOther.Call("ChangeState", "StateA", false, new object[0]);
+			pOther.Call("AddState", "StateB", true, new object[0]);
+			pOther.Call("SubState", "StateB");
+			pOther.Call("AddState", "StateC", false, new object[0]);
+			pOther.Call("AddState", "StateB", false, new object[0]);
+			Assert.Equal(new[] { "StateA", "StateA,StateC" }, new[] { Names(pOther.Prev(0)), Names(pOther.Prev(1)) });
 		}
 
 		[Fact]
@@ -149,6 +183,8 @@ namespace Tests
 			Assert.Equal("SGameEnterState", pScene.GetClassName("SGameEnterState (SGameEnterState)"));
 			Assert.Equal("HState", pScene.GetClassName("Mng (MBelvotecLibrary.HState)"));
 			Assert.Equal("Plain", pScene.GetClassName("Plain"));
+			Assert.Equal("StateB", pScene.GetClassName("StateB(Clone)"));
+			Assert.Equal("StateB", new GameObject("Single").AddComponent<SingletonScene>().GetClassName("StateB(Clone)"));
 			Assert.Equal(string.Empty, pScene.GetClassName(null));
 			Assert.Equal("HState", new GameObject("Other").AddComponent<SingletonScene>().GetClassName("Mng(Clone) (MBelvotecLibrary.HState)"));
 		}

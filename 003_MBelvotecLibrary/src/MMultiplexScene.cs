@@ -82,7 +82,7 @@ namespace MBelvotecLibrary
             else
             {
                 //PrevScene Queue 실행.
-                CurrentPrevList.Add(this.CurrentList);
+                CurrentPrevList.Add(new List<HState>(this.CurrentList));
                 QueueSort();
 
                 CurrentList[0].Exit();
@@ -136,7 +136,7 @@ namespace MBelvotecLibrary
                 else
                 {
                     //PrevScene Queue 실행.
-                    CurrentPrevList.Add(CurrentList);
+                    CurrentPrevList.Add(new List<HState>(CurrentList));
                     QueueSort();
 
                     CurrentList[0].Exit();
@@ -203,15 +203,18 @@ namespace MBelvotecLibrary
                 if(!bSameChking)
                 {
                     //PrevScene Queue 실행.
-                    this.CurrentPrevList.Add(this.CurrentList);
+                    this.CurrentPrevList.Add(new List<HState>(this.CurrentList));
 				    QueueSort();
-				    CurrentPrevList[nCurrentPrev - 1] = CurrentList;
+				    CurrentPrevList[nCurrentPrev - 1] = new List<HState>(CurrentList);
                 }
 			}
             else
             {
                 if (!bSameChking)
+                {
+                    this.CurrentPrevList.Add(new List<HState>(this.CurrentList));
                     QueueSort();
+                }
             }
 
             //밀림 방지.
@@ -231,7 +234,8 @@ namespace MBelvotecLibrary
             {
                 CurrentList[CurrentList.IndexOf(cStateList[_sSubSceneName])].Exit();
                 CurrentList.Remove(cStateList[_sSubSceneName]);
-                nCurrentPrev--;
+                if (nCurrentPrev > 0)
+                    CurrentPrevList.RemoveAt(--nCurrentPrev);
             }
         }
 
@@ -241,7 +245,8 @@ namespace MBelvotecLibrary
             {
                 CurrentList[1].Exit();
                 CurrentList.Remove(CurrentList[1]);
-                nCurrentPrev--;
+                if (nCurrentPrev > 0)
+                    CurrentPrevList.RemoveAt(--nCurrentPrev);
             }
         }
 
@@ -252,11 +257,7 @@ namespace MBelvotecLibrary
 		{
 			if(nCurrentPrev >= nCurrentPrevMax)
 			{
-				CurrentPrevList.RemoveAt(1);
-                for (int i = 1; i < nCurrentPrevMax - 1; ++i)
-                {
-                    CurrentPrevList[i] = CurrentPrevList[i + 1];
-                }
+				CurrentPrevList.RemoveAt(0);
 				return;
 			}
 
@@ -302,7 +303,9 @@ namespace MBelvotecLibrary
 
 						nScritFirstCharSize = sName.IndexOf("(");
 						nScritEndCharSize = sName.IndexOf(")");
-						sReturnName = sName.Substring( nScritFirstCharSize + 1, nScritEndCharSize - nScritFirstCharSize - 1) ;
+						sReturnName = sName;
+						if (nScritFirstCharSize != -1 && nScritEndCharSize != -1)
+							sReturnName = sName.Substring( nScritFirstCharSize + 1, nScritEndCharSize - nScritFirstCharSize - 1) ;
 					}
 				}
 

@@ -102,9 +102,8 @@ namespace MBelvotecLibrary
 			}
 			else
 			{
-				// The same list object is stored in history and then changed in place, so the
-				// history entry reflects later edits too.
-				CurrentPrevList.Add(CurrentList);
+				// History keeps a copy, so later edits of the current set leave it as it was.
+				CurrentPrevList.Add(new List<HState>(CurrentList));
 				QueueSort();
 				CurrentList[0].Exit();
 				CurrentList[0] = ChangedState;
@@ -147,7 +146,7 @@ namespace MBelvotecLibrary
 				}
 				else
 				{
-					CurrentPrevList.Add(CurrentList);
+					CurrentPrevList.Add(new List<HState>(CurrentList));
 					QueueSort();
 					CurrentList[0].Exit();
 					CurrentList[0] = ChangedState;
@@ -203,17 +202,17 @@ namespace MBelvotecLibrary
 			{
 				if(!bSameChking)
 				{
-					CurrentPrevList.Add(CurrentList);
+					CurrentPrevList.Add(new List<HState>(CurrentList));
 					QueueSort();
-					// Uses nCurrentPrev after QueueSort; when it is zero this index is -1 and
-					// throws.
-					CurrentPrevList[nCurrentPrev - 1] = CurrentList;
+					// nCurrentPrev counts the history entries, so this is the one just added.
+					CurrentPrevList[nCurrentPrev - 1] = new List<HState>(CurrentList);
 				}					   
 			}
 			else
 			{
 				if(!bSameChking)
 				{
+					CurrentPrevList.Add(new List<HState>(CurrentList));
 					QueueSort();
 				}
 			}
@@ -233,8 +232,9 @@ namespace MBelvotecLibrary
 			{
 				CurrentList[CurrentList.IndexOf(cStateList[_sSubSceneName])].Exit();
 				CurrentList.Remove(cStateList[_sSubSceneName]);
-				// Keeps the history counter in step with removed states; it can go below zero.
-				nCurrentPrev--;
+				// Drops the newest history entry with the counter, so the two stay in step.
+				if(nCurrentPrev > 0)
+					CurrentPrevList.RemoveAt(--nCurrentPrev);
 			}
 		}
 
@@ -245,21 +245,17 @@ namespace MBelvotecLibrary
 			{
 				CurrentList[1].Exit();
 				CurrentList.Remove(CurrentList[1]);
-				nCurrentPrev--;		
+				if(nCurrentPrev > 0)
+					CurrentPrevList.RemoveAt(--nCurrentPrev);
 			}
 		}
 
 		void QueueSort()
 		{  
-			// Once the history is full, entry 0 is kept and the oldest entry after it is dropped.
+			// Once the history is full, its oldest entry is dropped.
 			if(nCurrentPrev >= nCurrentPrevMax)
 			{
-				CurrentPrevList.RemoveAt(1);
-
-				for( int nCount = 1; nCount < nCurrentPrevMax - 1; nCount++)
-				{
-					CurrentPrevList[nCount] = CurrentPrevList[nCount + 1];
-				}
+				CurrentPrevList.RemoveAt(0);
 			}
 			else
 			{
@@ -311,7 +307,9 @@ namespace MBelvotecLibrary
 						nIndex = sRenameString.IndexOf("(");
 						nIndex2 = sRenameString.IndexOf(")");
 						
-						sNameString = sRenameString.Substring(nIndex + 1, nIndex2 - nIndex - 1);
+						sNameString = sRenameString;
+						if (nIndex != -1 && nIndex2 != -1)
+							sNameString = sRenameString.Substring(nIndex + 1, nIndex2 - nIndex - 1);
 					}
 				}	
 				
