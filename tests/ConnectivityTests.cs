@@ -122,6 +122,8 @@ namespace Tests
 			RunUntilReports(1, 0);
 			Assert.Equal("False|False|Timeout.. 2 seconds.. [SConnectivityCtrl/tryNetworkConnection]", pReportList[0]);
 			Assert.InRange(Time.realtimeSinceStartup, 2.2f, 2.4f);
+			EngineHost.Run(1f);
+			Assert.Single(pReportList);
 		}
 	}
 }

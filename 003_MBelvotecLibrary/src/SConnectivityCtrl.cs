@@ -84,7 +84,7 @@ namespace MBelvotecLibrary
 			StopCoroutine("WebConnectionTimeout");
 
 			// bDisposeCheck is set by the timeout coroutine; when true the timeout has already
-			// reported and the request is disposed.
+			// reported and the request is disposed, so nothing is reported here.
 			if(!bDisposeCheck)
 			{
 				if (!string.IsNullOrEmpty(WebConnection.error))
@@ -111,14 +111,6 @@ namespace MBelvotecLibrary
 							ConnectChanged(false , "Missing error.. [SConnectivityCtrl/tryWebConnect]",  StateChanged());
 					}
 				}
-			}
-			else
-			{
-				//Error  # Timeout		
-				
-				LastConnect = false;
-				if(ConnectChanged != null)
-					ConnectChanged(false , string.Concat("Connection Error: Timeout error.. wait " , fTimeoutTime , "seconds.. [SConnectivityCtrl/tryWebConnect]") ,  StateChanged());
 			}
 			
 			yield return new WaitForSeconds( (fConnDelay / 2.0f) );
