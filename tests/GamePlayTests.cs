@@ -116,9 +116,14 @@ namespace Tests
 
 			Do("tap ReviveButton");
 			Assert.Contains("[Player] ReviveButton takes no tap now", Lines);
+			// A forced erase of the gauge once it has closed, as a dead state does, leaves it free to open.
+			SCharacterHPMng pGauge = Get<SCharacterHPMng>();
+			WaitUntil(() => !pGauge.bIsOpened && !pGauge.bIsOpening, 2f);
+			pGauge.ForceEraseHPIndicator();
 			Do("wait 1", "tap ReviveButton", "wait 1");
 			Assert.Null(Get<SResultPopupPrefab>());
 			Assert.Equal(50, pCharacter.nCharacterHealth);
+			Assert.True(pGauge.bIsOpened && pGauge.pNumLabel.enabled);
 			Assert.True(HasState(pCharacter.GetCurrentState(), "SCharacterNormalState"));
 			Assert.False(HasState(StateMng.GetCurrentState(), "SGameOverState"));
 			Assert.False(Get<SGameSceneSingletonMng>().bIsGameOver);

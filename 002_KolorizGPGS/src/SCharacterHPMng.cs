@@ -416,7 +416,12 @@ public class SCharacterHPMng : MBelvotecLibrary.HSingleton<SCharacterHPMng>
 	/// </summary>
 	public void ForceEraseHPIndicator()
 	{
-		bIsOpening = true;
+		// Only an opened indicator has a CorOpenTimer to cut short, whose close clears bIsOpening
+		// again; a closed one is left as it is.
+		if( bIsOpened )
+		{
+			bIsOpening = true;
+		}
 		// Makes the running CorOpenTimer hit its limit on its next unpaused frame, and bIsOpening
 		// blocks reopening until the close finishes.
 		fTime = fOpenTimer;
