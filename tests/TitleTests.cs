@@ -198,9 +198,10 @@ namespace Tests
 			Assert.Equal("2_TitleScene", Application.loadedLevelName);
 
 			Open("3_SettingScene", 1f);
+			SNetworkPlayInfoMng.I.sNetworkNickName = "Alice";
 			Do("spawn 0_Common/1_Prefabs/SErrorPopupPrefabMng", "wait 2.5", "tap SErrorPopupPrefabMng OnOkReleaseEvent", "wait 1");
 			Assert.Equal("2_TitleScene", Application.loadedLevelName);
-			Assert.Equal("Connection failed", SNetworkPlayInfoMng.I.sNetworkNickName);
+			Assert.Equal("Alice", SNetworkPlayInfoMng.I.sNetworkNickName);
 			AssertClean();
 		}
 	}

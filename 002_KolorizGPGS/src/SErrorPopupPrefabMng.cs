@@ -93,8 +93,6 @@ public class SErrorPopupPrefabMng : HSingleton<SErrorPopupPrefabMng> {
 	public void OnOkReleaseEvent() {
 		// Disabled first so a second tap during the closing coroutine does nothing.
 		this.pOkCol.enabled								= false;
-		// The label text is stored as the network nickname for either popup type.
-		SNetworkPlayInfoMng.I.sNetworkNickName	= this.pLabel.text;
 
 		switch(this.eType) {
 			case E_S_ERROR_TYPE.E_ERROR:
