@@ -35,6 +35,13 @@ namespace Tests
 			Assert.Equal(new[] { "1/4", "4/4" }, pCardArray.Select(pCard => pCard.pCurPlayerLabel[0].text));
 			Assert.Equal(new[] { true, false }, pCardArray.Select(pCard => pCard.pBoxCollider.enabled));
 			Assert.Equal(new[] { E_S_PANEL_SIDE.E_PANEL_CENTER, E_S_PANEL_SIDE.E_PANEL_RIGHT }, pCardArray.Select(pCard => pCard.ePanelSide));
+			// A second rebuild scans only the new cards, and the centre card is drawn over its neighbours.
+			Do("room Dave 2 4", "wait 0.5");
+			pCardArray = GetAll<SRoomPanelPrefab>();
+			Assert.Equal(pCardArray, SRoomPanelPrefabMng.I.pRoomPanelPrefabList);
+			Assert.Equal(new[] { "Bob", "Carol", "Dave" }, pCardArray.Select(pCard => pCard.sRoomName));
+			Assert.True(pCardArray[0].pMainContentWidgetArray[0].depth > pCardArray[1].pMainContentWidgetArray[0].depth);
+			Assert.True(pCardArray[1].pMainContentWidgetArray[0].depth > pCardArray[2].pMainContentWidgetArray[0].depth);
 
 			Do("tap SRoomPanelPrefab", "wait 2");
 			Assert.Equal("6_MultiGameScene", Application.loadedLevelName);
@@ -61,6 +68,8 @@ namespace Tests
 		public void J18_MultiGame_TheMasterStartsColoursAndPatternsGoByRPCAndHitsCount()
 		{
 			ToLobby();
+			SSecurityPrefsMng.SetInt(SStaticData.Controller.FlexibleJoystick, 0);
+			SSecurityPrefsMng.SetInt(SStaticData.Controller.TouchFollow, 1);
 			Do("tap SCreateRoomBtn", "wait 2");
 			Assert.Equal("Alice", PhotonNetwork.room.name);
 			Assert.True(PhotonNetwork.isMasterClient);
@@ -81,6 +90,10 @@ namespace Tests
 			Wait(1f);
 			Assert.Null(Get<SProcessLoadingPrefabMng>());
 			Assert.Contains(GetAll<SPatternCtrl>(), pPattern => pPattern.bIsExcuting);
+			// Touch-follow goes 240 units a second towards the finger, 200 units away.
+			Do("touch 1 640 360", "touch 1 940 360", "wait 0.25");
+			Assert.InRange(pCharacter.pTransform.localPosition.x, 55f, 70f);
+			Do("touch 0");
 
 			WaitUntil(() => pCharacter.pCollider.enabled && GetAll<SCircleBullet>().Any(pBullet => pBullet.name == "SCircleBullet_0"), 10f);
 			SCircleBullet pHit = GetAll<SCircleBullet>().First(pBullet => pBullet.name == "SCircleBullet_0");

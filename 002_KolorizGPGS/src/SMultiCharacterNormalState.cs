@@ -74,7 +74,7 @@ public class SMultiCharacterNormalState : HState
                 }
                 else if (pCharacterStateMng.eCharMoveType.Equals(E_S_CHAR_MOVE_TYPE.E_BY_TOUCH_FOLLOW))
                 {
-                    pCharacterAmendVec3 = Vector3.MoveTowards(pCharacterStateMng.pTransform.localPosition, pCharFollowTransform.localPosition, pCharacterStateMng.pCharacterSpeedVec3.x * Time.timeScale);
+                    pCharacterAmendVec3 = Vector3.MoveTowards(pCharacterStateMng.pTransform.localPosition, pCharFollowTransform.localPosition, pCharacterStateMng.pCharacterSpeedVec3.x * Time.timeScale * Time.deltaTime);
                 }
    
                 fArrowZAngle = GetZRotation(pCharacterStateMng.pTransform.localPosition, pCharacterAmendVec3);

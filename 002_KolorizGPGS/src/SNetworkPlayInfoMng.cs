@@ -55,13 +55,10 @@ public class SNetworkPlayInfoMng : HSingleton<SNetworkPlayInfoMng>
 	}
 
 	/// <summary>
-	/// One card per room. The old cards go at once, so that the panel's scan finds only the new.
+	/// One card per room; the panel's update takes the old cards away.
 	/// </summary>
 	public void PhotonRoomListUpdate()
 	{
-		foreach (SRoomPanelPrefab pOldCard in SRoomPanelPrefabMng.I.pGameObject.GetComponentsInChildren<SRoomPanelPrefab>())
-			DestroyImmediate(pOldCard.gameObject);
-
 		foreach (RoomInfo pRoom in PhotonNetwork.GetRoomList())
 		{
 			GameObject pCard = HSingleton<HPrefabMng>.I.CreateOverlapPrefab(SRoomPanelPrefabMng.I.pGameObject.name, E_H_RESOURCELOAD.E_5_MultiLobbyScene, "SRoomPanelPrefab");

@@ -204,7 +204,7 @@ public class SRoomPanelPrefab : MonoBehaviour
     /// <summary>
     /// The depth is 0 for the centre card and -1, -2… moving outwards, so each step outwards
     /// subtracts one band. For example, with nWidgetCount 10, a base depth of 5 at master depth -2
-    /// becomes 25.
+    /// becomes -15.
     /// </summary>
     public void SetMasterDepth(int nMasterDepthSel)
     {
@@ -214,11 +214,11 @@ public class SRoomPanelPrefab : MonoBehaviour
         {
             // Main and shadow arrays both index nWidgetDepthArray, so that array must be at least
             // as long as the longer of the two.
-            pMainContentWidgetArray[i].depth = nWidgetDepthArray[i] - (nWidgetCount * nMasterDepthSel);
+            pMainContentWidgetArray[i].depth = nWidgetDepthArray[i] + (nWidgetCount * nMasterDepthSel);
         }
         for (int i = 0; i < pShadowContentWidgetArray.Length; i++)
         {
-            pShadowContentWidgetArray[i].depth = nWidgetDepthArray[i] - (nWidgetCount * nMasterDepthSel);
+            pShadowContentWidgetArray[i].depth = nWidgetDepthArray[i] + (nWidgetCount * nMasterDepthSel);
         }
     }
 

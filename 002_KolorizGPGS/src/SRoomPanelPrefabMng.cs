@@ -14,8 +14,7 @@ public class SRoomPanelPrefabMng : MBelvotecLibrary.HSingleton<SRoomPanelPrefabM
     public GameObject                   pCenterObject;
 
     /// <summary>
-    /// Old cards are destroyed before the rescan. Destroy is deferred to the end of the frame, so
-    /// cards destroyed here can still turn up in this same scan.
+    /// Old cards are destroyed at once before the rescan, so the scan finds only the new ones.
     /// </summary>
     public void StartPanelUpdate()
     {
@@ -39,7 +38,7 @@ public class SRoomPanelPrefabMng : MBelvotecLibrary.HSingleton<SRoomPanelPrefabM
 
         for (int i = 0; i < pRoomPanelPrefabList.Length; i++)
         {
-            Destroy(pRoomPanelPrefabList[i].pGameObject);
+            DestroyImmediate(pRoomPanelPrefabList[i].pGameObject);
         }
     }
 
