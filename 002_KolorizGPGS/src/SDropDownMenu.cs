@@ -59,8 +59,10 @@ public class SDropDownMenu : MonoBehaviour
 				SSecurityPrefsMng.SetInt(SStaticData.ControllerStringArray[i], 0);
 			break;
 
-		// Language keeps no exclusive group, so earlier language choices also stay at 1.
+		// Language has no key array; its group is this dropdown's own options.
 		case E_S_SETTING_CATEGORY.E_LANGUAGE:
+			for(int i = 0; i < pDropDownBtn.pDropDownContents.pMenuArray.Length; i++)
+				SSecurityPrefsMng.SetInt(pDropDownBtn.pDropDownContents.pMenuArray[i].sDataStr, 0);
 			break;
 
 		case E_S_SETTING_CATEGORY.E_SPEAKER:

@@ -18,6 +18,8 @@ public class SGamePauseState : HState
 
 	public override void Exit()
 	{
+		// A resume before CorPauseEnter is done must not pause the music after it.
+		StopAllCoroutines();
 		HSingleton<SAudioControlMng>.I.ResumeBGM();
 		HSingleton<SAudioControlMng>.I.LerpRealTimeBGMVolume(0, 1 ,0.8f);
 		// Returns the joystick collider to its released size when leaving pause.
