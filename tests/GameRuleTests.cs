@@ -130,7 +130,7 @@ namespace Tests
 
 			WaitUntil(() => !pCharacter.bIsInvincible, 3f);
 			Assert.True(pCharacter.pCollider.enabled);
-			Assert.InRange(pCharacter.pUISprite.alpha, 0.88f, 0.9f);
+			Assert.Equal(1f, pCharacter.pUISprite.alpha);
 			pCharacter.ChangeCharacterColor();
 			Assert.NotEqual(eColor, pCharacter.eCharacterColor);
 		}

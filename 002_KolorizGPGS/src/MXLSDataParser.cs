@@ -43,13 +43,13 @@ public class MExcelParser
 		// queried as [Data$].
 		string sAllSelectQueryString = "SELECT * FROM [" + sSheetName + "$]";
 
-		OdbcConnection oconn = new OdbcConnection(xlsConnString);
-		OdbcCommand ocmd = new OdbcCommand(sAllSelectQueryString, oconn);
+		using OdbcConnection oconn = new OdbcConnection(xlsConnString);
+		using OdbcCommand ocmd = new OdbcCommand(sAllSelectQueryString, oconn);
 
 		DataTable dataTable = new DataTable("YourData");
 
 		oconn.Open();
-		OdbcDataReader odataReader = ocmd.ExecuteReader();
+		using OdbcDataReader odataReader = ocmd.ExecuteReader();
 		dataTable.Load(odataReader);
 		odataReader.Close();
 		oconn.Close();

@@ -197,9 +197,8 @@ public class SCharacterStateMng : MMultiplexSingletonScene<SCharacterStateMng>
 	}
 
 	/// <summary>
-	/// Disables the collider for fade + fTimer + fade of unpaused time. The fade curve reaches its
-	/// end at 0.3 s, so a fade shorter than that stops partway. For example, a 0.25 s fade gets
-	/// about 83% of the way to the target alpha.
+	/// Disables the collider for fade + fTimer + fade of unpaused time. Each fade runs its curve
+	/// over fFadeTime, so the alpha reaches fFadeValue and then comes back to full.
 	/// </summary>
 	private IEnumerator MakeCharacterInvincible( float fTimer, float fFadeTime, float fFadeValue = 0.35f )
 	{
@@ -219,9 +218,9 @@ public class SCharacterStateMng : MMultiplexSingletonScene<SCharacterStateMng>
 
 			// Paused frames are skipped in every phase, so the invincibility time counts only
 			// unpaused time.
-			this.pUISprite.alpha			= Mathf.Lerp( 1f, fFadeValue, Mathf.InverseLerp( 0f, 0.3f, fElapsedTime ) );
+			this.pUISprite.alpha			= Mathf.Lerp( 1f, fFadeValue, Mathf.InverseLerp( 0f, fFadeTime, fElapsedTime ) );
 			for ( int i = 0 ; i < this.pArrowUISpriteArray.Length ; i++ ) {
-				this.pArrowUISpriteArray[ i ].alpha			= Mathf.Lerp( 1f, fFadeValue, Mathf.InverseLerp( 0f, 0.3f, fElapsedTime ) );
+				this.pArrowUISpriteArray[ i ].alpha			= Mathf.Lerp( 1f, fFadeValue, Mathf.InverseLerp( 0f, fFadeTime, fElapsedTime ) );
 			}
 			
 		}
@@ -247,9 +246,9 @@ public class SCharacterStateMng : MMultiplexSingletonScene<SCharacterStateMng>
 
 			fElapsedTime		+= Time.deltaTime;
 
-			this.pUISprite.alpha			= Mathf.Lerp( fFadeValue, 1f, Mathf.InverseLerp( 0f, 0.3f, fElapsedTime ) );
+			this.pUISprite.alpha			= Mathf.Lerp( fFadeValue, 1f, Mathf.InverseLerp( 0f, fFadeTime, fElapsedTime ) );
 			for ( int i = 0 ; i < this.pArrowUISpriteArray.Length ; i++ ) {
-				this.pArrowUISpriteArray[ i ].alpha			= Mathf.Lerp( fFadeValue, 1f, Mathf.InverseLerp( 0f, 0.3f, fElapsedTime ) );
+				this.pArrowUISpriteArray[ i ].alpha			= Mathf.Lerp( fFadeValue, 1f, Mathf.InverseLerp( 0f, fFadeTime, fElapsedTime ) );
 			}
 		}
 

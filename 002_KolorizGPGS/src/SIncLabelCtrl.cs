@@ -26,6 +26,7 @@ public class SIncLabelCtrl : MonoBehaviour
 		
 	// 문자 세팅
 		pIncLabel.text = "- " + nAmount;
+		pIncTransform.localPosition = pLocationVec3 + pLocationAmendVec3;
 		pIncTColor.PlayForward();
 		pIncTAlpha.PlayForward();
 		pIncTScale.PlayForward();
@@ -46,6 +47,7 @@ public class SIncLabelCtrl : MonoBehaviour
 		
 		// 문자 세팅
 		pIncLabel.text = "+ " + nAmount;
+		pIncTransform.localPosition = pLocationVec3 + pLocationAmendVec3;
 		pIncTColor.PlayForward();
 		pIncTAlpha.PlayForward();
 		pIncTScale.PlayForward();

@@ -240,10 +240,10 @@ public class SMultiCharacterStateMng : MMultiplexSingletonScene<SMultiCharacterS
             if (HSingleton<SGameSceneSingletonMng>.I.bIsGamePaused) continue;
 
             fElapsedTime += Time.deltaTime;
-            pUISprite.alpha = Mathf.Lerp(1.0f, fFadeValue, Mathf.InverseLerp(0, 0.3f, fElapsedTime));
+            pUISprite.alpha = Mathf.Lerp(1.0f, fFadeValue, Mathf.InverseLerp(0, fFadeTime, fElapsedTime));
             for (int i = 0; i < pArrowUISpriteArray.Length; i++)
             {
-                pArrowUISpriteArray[i].alpha = Mathf.Lerp(1.0f, fFadeValue, Mathf.InverseLerp(0, 0.3f, fElapsedTime));
+                pArrowUISpriteArray[i].alpha = Mathf.Lerp(1.0f, fFadeValue, Mathf.InverseLerp(0, fFadeTime, fElapsedTime));
             }
         }
 
@@ -265,10 +265,10 @@ public class SMultiCharacterStateMng : MMultiplexSingletonScene<SMultiCharacterS
             if (HSingleton<SGameSceneSingletonMng>.I.bIsGamePaused) continue;
 
             fElapsedTime += Time.deltaTime;
-            pUISprite.alpha = Mathf.Lerp(fFadeValue, 1.0f, Mathf.InverseLerp(0, 0.3f, fElapsedTime));
+            pUISprite.alpha = Mathf.Lerp(fFadeValue, 1.0f, Mathf.InverseLerp(0, fFadeTime, fElapsedTime));
             for (int i = 0; i < pArrowUISpriteArray.Length; i++)
             {
-                pArrowUISpriteArray[i].alpha = Mathf.Lerp(fFadeValue, 1.0f, Mathf.InverseLerp(0, 0.3f, fElapsedTime));
+                pArrowUISpriteArray[i].alpha = Mathf.Lerp(fFadeValue, 1.0f, Mathf.InverseLerp(0, fFadeTime, fElapsedTime));
             }
         }
 

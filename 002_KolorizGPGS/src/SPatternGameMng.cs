@@ -247,7 +247,7 @@ public class SPatternGameMng : HSingleton<SPatternGameMng>
     {
         if (sCreateGroupName.Length.Equals(0))
         {
-            StopCoroutine("CorCreateGroup");
+            StopCoroutine("CorCreateMultiPlayerGroup");
         }
 
         else

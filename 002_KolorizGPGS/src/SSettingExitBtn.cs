@@ -18,6 +18,7 @@ public class SSettingExitBtn : MonoBehaviour
 
 	public void OnReleaseEvent()
 	{
+		if(bIsExiting)	{	return;	}
 		bIsExiting							=	true;
 		StartCoroutine(CorOnReleaseEvent());
 	}

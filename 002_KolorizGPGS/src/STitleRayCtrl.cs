@@ -39,7 +39,9 @@ public class STitleRayCtrl : MonoBehaviour
 
 	public void MakeRayMove()
 	{
-		StartCoroutine(CorMakeRayMove());
+		// Started by name so that a new move replaces one still running.
+		StopCoroutine("CorMakeRayMove");
+		StartCoroutine("CorMakeRayMove");
 	}
 
 	IEnumerator CorMakeRayMove()

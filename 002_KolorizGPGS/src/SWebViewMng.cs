@@ -37,7 +37,9 @@ public class SWebViewMng : HSingleton<SWebViewMng> {
 	/// Clears the reference so the next open does not try to close a page that is already gone.
 	/// </summary>
 	public void CloseWebView() {
-		Destroy(pWebViewObject);
+		if(pWebViewObject != null) {
+			Destroy(pWebViewObject.gameObject);
+		}
 		pWebViewObject	= null;
 	}
 

@@ -336,11 +336,11 @@ namespace Player
 		{
 			SIncLabelCtrl pLabel = pRoot.AddComponent<SIncLabelCtrl>();
 			pLabel.pIncTransform = pRoot.transform;
-			pLabel.pIncLabel = pRoot.AddComponent<UILabel>();
+			pLabel.pIncLabel = Label(pRoot, "HPLabel");
 			pLabel.pIncTAlpha = Alpha(pLabel.pIncLabel, 1f, 0f, 0.8f);
 			pLabel.pIncTScale = Scale(pLabel.pIncLabel, V(1.3f, 1.3f, 1f), Vector3.one, 0.3f);
 			pLabel.pIncTPosition = Position(pLabel.pIncLabel, V(0f, 40f), V(0f, 80f), 0.8f);
-			pLabel.pIncTColor = pRoot.AddComponent<TweenColor>();
+			pLabel.pIncTColor = pLabel.pIncLabel.gameObject.AddComponent<TweenColor>();
 			pLabel.pIncTColor.from = Color.white;
 			pLabel.pIncTColor.to = pColor;
 			pLabel.pIncTColor.duration = 0.3f;
