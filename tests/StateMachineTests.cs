@@ -184,9 +184,10 @@ namespace Tests
 			Assert.Equal("HState", pScene.GetClassName("Mng (MBelvotecLibrary.HState)"));
 			Assert.Equal("Plain", pScene.GetClassName("Plain"));
 			Assert.Equal("StateB", pScene.GetClassName("StateB(Clone)"));
-			Assert.Equal("StateB", new GameObject("Single").AddComponent<SingletonScene>().GetClassName("StateB(Clone)"));
 			Assert.Equal(string.Empty, pScene.GetClassName(null));
-			Assert.Equal("HState", new GameObject("Other").AddComponent<SingletonScene>().GetClassName("Mng(Clone) (MBelvotecLibrary.HState)"));
+			SingletonScene pSingleton = new GameObject("Other").AddComponent<SingletonScene>();
+			Assert.Equal("HState", pSingleton.GetClassName("Mng(Clone) (MBelvotecLibrary.HState)"));
+			Assert.Equal("StateB", pSingleton.GetClassName("StateB(Clone)"));
 		}
 	}
 }
