@@ -83,7 +83,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J07_Connectivity_ReportsConnectedWithTheBodyThenAnErrorAndTheStateChange()
+		public void Connectivity_ReportsConnectedWithTheBodyThenAnErrorAndTheStateChange()
 		{
 			SConnectivityCtrl pCtrl = StartPolling(Serve());
 			RunUntilReports(1, 5);

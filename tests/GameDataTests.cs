@@ -15,7 +15,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J04_SecurityPrefs_KeepValuesAsCiphertextThatSurvivesARestart()
+		public void SecurityPrefs_KeepValuesAsCiphertextThatSurvivesARestart()
 		{
 			MakePrefsMng();
 			SSecurityPrefsMng.SetInt(SStaticData.ETC.DataSet, 42);
@@ -64,7 +64,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J06_Sound_EffectsTakeFreeChannelsMusicLoopsOnItsOwnSource()
+		public void Sound_EffectsTakeFreeChannelsMusicLoopsOnItsOwnSource()
 		{
 			SAudioControlMng pMng = MakeSoundMng(2);
 			pMng.PlayFX("Crash");
@@ -122,7 +122,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_EncryptedTables_WriteUnderResourcesAndReadBack()
+		public void EncryptedTables_WriteUnderResourcesAndReadBack()
 		{
 			string sCipher = MAESAlgorithmData.AESEncrypt256("password", "한글 text");
 			Assert.NotEqual("한글 text", sCipher);
@@ -143,7 +143,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J21_Config_ChangeLanguagePicksTheFirstEntryWithThatKey()
+		public void Config_ChangeLanguagePicksTheFirstEntryWithThatKey()
 		{
 			MConfigMng pMng = null;
 			MConfigState pFirst = null;

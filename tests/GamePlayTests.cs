@@ -11,7 +11,7 @@ namespace Tests
 		private static SGameStateMng StateMng { get { return MMultiplexSingletonScene<SGameStateMng>.I; } }
 
 		[Fact]
-		public void J12_GameStart_LoadsTheGroupsFadesInAndPlaysAMovableCharacter()
+		public void GameStart_LoadsTheGroupsFadesInAndPlaysAMovableCharacter()
 		{
 			SCharacterStateMng pCharacter = OpenGame();
 			Assert.Equal(new[] { "SPatternGroup_1(Clone)", "SPatternGroup_2(Clone)" }, Enumerable.Range(0, 2).Select(i => Commands.Find("Game_Enemy").transform.GetChild(i).name));
@@ -64,7 +64,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_Hits_SameColourCuresAndScoresOthersDamageAndTheFocusModeDrains()
+		public void Hits_SameColourCuresAndScoresOthersDamageAndTheFocusModeDrains()
 		{
 			SCharacterStateMng pCharacter = OpenGame();
 			SGameSceneSingletonMng pScene = Get<SGameSceneSingletonMng>();
@@ -102,7 +102,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_Death_ShowsTheResultRevivesOnceThenExitsToTheTitle()
+		public void Death_ShowsTheResultRevivesOnceThenExitsToTheTitle()
 		{
 			SCharacterStateMng pCharacter = OpenGame();
 			HitUntil(() => pCharacter.nCharacterHealth <= 0);
@@ -141,7 +141,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_Pause_FreezesTheGameAndResumesRetriesOrOpensTheSettings()
+		public void Pause_FreezesTheGameAndResumesRetriesOrOpensTheSettings()
 		{
 			OpenGame();
 			AudioSource pMusic = GameObject.Find("AudioManager").GetComponents<AudioSource>()[0];
@@ -174,7 +174,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_RealTimeAnimation_PlaysWhileTimeIsStopped()
+		public void RealTimeAnimation_PlaysWhileTimeIsStopped()
 		{
 			OpenGame();
 			Do("key Escape", "wait 0.2");
@@ -192,7 +192,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_ViewportCamera_FollowsItsCornersOnTheSourceCamera()
+		public void ViewportCamera_FollowsItsCornersOnTheSourceCamera()
 		{
 			Open("4_GameScene", 0.1f);
 			Camera pCamera = Commands.Find("UIViewport").GetComponent<Camera>();
@@ -209,7 +209,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J25_LoadingOverlays_ShowATipACountingLabelAndFadeAway()
+		public void LoadingOverlays_ShowATipACountingLabelAndFadeAway()
 		{
 			Open("4_GameScene", 0.1f);
 			SLoadingPrefabMng pLoading = Get<SLoadingPrefabMng>();

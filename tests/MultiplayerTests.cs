@@ -15,7 +15,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_Lobby_ConnectsWithTheNicknameListsRoomCardsAndJoins()
+		public void Lobby_ConnectsWithTheNicknameListsRoomCardsAndJoins()
 		{
 			Open("2_TitleScene", 1f);
 			Do("spawn 2_TitleScene/1_Prefabs/SNickNameSetPopupPrefab", "tap SNickNameSetPopupPrefab OnOkReleaseEvent");
@@ -65,7 +65,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J18_MultiGame_TheMasterStartsColoursAndPatternsGoByRPCAndHitsCount()
+		public void MultiGame_TheMasterStartsColoursAndPatternsGoByRPCAndHitsCount()
 		{
 			ToLobby();
 			SSecurityPrefsMng.SetInt(SStaticData.Controller.FlexibleJoystick, 0);

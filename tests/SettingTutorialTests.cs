@@ -9,7 +9,7 @@ namespace Tests
 	public class SettingTutorialTests : GameTest
 	{
 		[Fact]
-		public void J11_Settings_TabsDropdownsOneStoredChoiceThatTheGameReads()
+		public void Settings_TabsDropdownsOneStoredChoiceThatTheGameReads()
 		{
 			Open("3_SettingScene", 1f);
 			Assert.Null(Commands.Find("GraphicPanel"));
@@ -49,7 +49,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_Tutorial_TheCharacterPlaysWithoutPatternsAndTheTutorialParts()
+		public void Tutorial_TheCharacterPlaysWithoutPatternsAndTheTutorialParts()
 		{
 			Open("7_TutorialScene", 3f);
 			SCharacterStateMng pCharacter = MMultiplexSingletonScene<SCharacterStateMng>.I;

@@ -86,7 +86,7 @@ namespace Tests
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
-		public void J05_StateMachine_ChangesAddsSubsAndRunsCurrentStates(bool bSingleton)
+		public void StateMachine_ChangesAddsSubsAndRunsCurrentStates(bool bSingleton)
 		{
 			Machine pMachine = Build(bSingleton);
 

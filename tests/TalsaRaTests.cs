@@ -8,7 +8,7 @@ namespace Tests
 	public class TalsaRaTests : EngineTest
 	{
 		[Fact]
-		public void J01_MaskedIntStore_ReadsBackMaskedValuesAndRefusesOutOfRange()
+		public void MaskedIntStore_ReadsBackMaskedValuesAndRefusesOutOfRange()
 		{
 			HUserInts pStore = new HUserInts(36882, false);
 			pStore.AddValue(5);
@@ -31,7 +31,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J02_MaskedFloatStore_KeepsSixteenDotSixteenFixedPointMasked()
+		public void MaskedFloatStore_KeepsSixteenDotSixteenFixedPointMasked()
 		{
 			HUserFloats pStore = new HUserFloats(1234, false);
 			pStore.AddValue(1.5f);
@@ -63,7 +63,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J03_SendResponseMessage_ReachesEveryScriptOfEveryActiveObjectOnly()
+		public void SendResponseMessage_ReachesEveryScriptOfEveryActiveObjectOnly()
 		{
 			GameObject pFirst = new GameObject("First");
 			Receiver pFirstReceiver = pFirst.AddComponent<Receiver>();

@@ -9,7 +9,7 @@ namespace Tests
 	public class TitleTests : GameTest
 	{
 		[Fact]
-		public void J08_Launch_WritesDefaultsCountsTheLaunchAndRunsTheLogoIntoTheTitle()
+		public void Launch_WritesDefaultsCountsTheLaunchAndRunsTheLogoIntoTheTitle()
 		{
 			Wait(0.1f);
 			GameObject pMngs = GameObject.Find("0_Mngs");
@@ -64,7 +64,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J09_Title_FadesInPlaysMusicMovesTheCursorAndQuitsOnEscape()
+		public void Title_FadesInPlaysMusicMovesTheCursorAndQuitsOnEscape()
 		{
 			Open("2_TitleScene", 1f);
 			Assert.Equal(0f, Commands.Find("SFadePrefabMng").GetComponent<UISprite>().alpha);
@@ -97,7 +97,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_TitleButtons_RankingNoticeTwoPlayerAndSettings()
+		public void TitleButtons_RankingNoticeTwoPlayerAndSettings()
 		{
 			Open("2_TitleScene", 1f);
 			Do("tap STitleRankingBtn");
@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_Ads_TheBannerFollowsTheScreensAndEveryThirdLaunchShowsAnInterstitial()
+		public void Ads_TheBannerFollowsTheScreensAndEveryThirdLaunchShowsAnInterstitial()
 		{
 			Wait(0.1f);
 			Assert.Contains("[Log] [Ads] banner hidden", Lines);
@@ -162,7 +162,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_WebView_ThePlatformPanelOpensThePageAndClosesIt()
+		public void WebView_ThePlatformPanelOpensThePageAndClosesIt()
 		{
 			Open("2_TitleScene", 1f);
 			WebViewObject pWebView = Get<WebViewObject>();
@@ -183,7 +183,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_Popups_TheNoticeClosesItselfAndTheErrorGoesBackToTheTitle()
+		public void Popups_TheNoticeClosesItselfAndTheErrorGoesBackToTheTitle()
 		{
 			Open("2_TitleScene", 1f);
 			Do("tap STitleCursorUpBtn", "tap STitleCursorUpBtn", "tap STitleCursorUpBtn", "tap STitleMultiPlayerBtn");
