@@ -168,7 +168,7 @@ namespace Tests
 			Wait(1f);
 			pCharacter.ForceDamageCharacter(1);
 			Assert.Equal(2, pLabels.pDecLabelList.Count);
-			Assert.False(pLabels.pDecLabelList[0].IsLasting());
+			Assert.False(pLabels.pDecLabelList[0].IsIdle());
 		}
 
 		[Fact]

@@ -26,9 +26,9 @@ namespace TalsaRa
             bDebugFlag = bDebug;
         }
 
-        private void SetConvertValue(int fValue)
+        private void SetConvertValue(int nValue)
         {
-            nConvertValue = fValue;
+            nConvertValue = nValue;
         }
 
         public void AddValue(float fValue)
@@ -145,18 +145,17 @@ namespace TalsaRa
                 hashObjs.Add(comp.gameObject);
             }
 
-            string methodName = methodString;
             foreach (GameObject oj in hashObjs)
             {
                 // A single argument is sent unwrapped so receivers get its own type. Otherwise the
                 // whole array, or null, is sent.
                 if (parameters != null && parameters.Length == 1)
                 {
-                    oj.SendMessage(methodName, parameters[0], SendMessageOptions.DontRequireReceiver);
+                    oj.SendMessage(methodString, parameters[0], SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    oj.SendMessage(methodName, parameters, SendMessageOptions.DontRequireReceiver);
+                    oj.SendMessage(methodString, parameters, SendMessageOptions.DontRequireReceiver);
                 }
             }
 

@@ -15,16 +15,13 @@ public class MExcelDataChunk
 
 	}
 
-	/// <summary>
-	/// x is the column count and y the row count, in that order.
-	/// </summary>
-	public MExcelDataChunk(string[,] data, string[] columns, int x, int y)
+	public MExcelDataChunk(string[,] data, string[] columns, int columnCount, int rowCount)
 	{
 			arrData = data;
 			arrColumnName = columns;
 
-			nColumns = x;
-			nRows = y;
+			nColumns = columnCount;
+			nRows = rowCount;
 	}
 }
 
@@ -74,6 +71,6 @@ public class MExcelParser
 			}
 		}
 
-		return new MExcelDataChunk(arrData, arrColumnName, dataTable.Columns.Count, dataTable.Rows.Count); ;
+		return new MExcelDataChunk(arrData, arrColumnName, dataTable.Columns.Count, dataTable.Rows.Count);
 	}
 }

@@ -120,18 +120,18 @@ public class SCharacterHPMng : MBelvotecLibrary.HSingleton<SCharacterHPMng>
 	}
 	
 	/// <summary>
-	/// Negative scores are shown as 0, and the clamped value is stored so CorOpenTimer can close
+	/// Negative health is shown as 0, and the clamped value is stored so CorOpenTimer can close
 	/// the indicator once it reaches 0.
 	/// </summary>
-	public void UpdateLabel( int nScore )
+	public void UpdateLabel( int nHealth )
 	{
-		if( nScore < 0 )
+		if( nHealth < 0 )
 		{
-			nScore = 0;
+			nHealth = 0;
 		}
-		nHealthPoint = nScore;
+		nHealthPoint = nHealth;
 		pNumLabel.text 
-			= System.Convert.ToString( nScore );
+			= System.Convert.ToString( nHealth );
 	}
 	
 	// 게임오브젝트 이동 부분 코루틴

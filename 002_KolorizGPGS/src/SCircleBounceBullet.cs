@@ -78,9 +78,9 @@ public class SCircleBounceBullet : SBulletBase
         // outside the field.
         bIsInField = false;
 
-        pDirectionVec3 = SetBounceBulletDirection(pFromVec3, pToVec3);
+        pDirectionVec3 = GetBounceBulletDirection(pFromVec3, pToVec3);
         // Marker angle points from start to target, e.g. a straight-down move (dx 0, dy -1) gives
-        // 180 degrees.
+        // -180 degrees.
         pSpotlightCtrl.pTransform.localEulerAngles = Vector3.forward * GetZRotation(pFromVec3, pToVec3);
         pSpotlightCtrl.ExcuteSpotlighting(pDirectionVec3);
         while (true)
@@ -114,7 +114,7 @@ public class SCircleBounceBullet : SBulletBase
         }
     }
 
-    private Vector3 SetBounceBulletDirection(Vector3 pFirstVec3, Vector3 pSecondVec3)
+    private Vector3 GetBounceBulletDirection(Vector3 pFirstVec3, Vector3 pSecondVec3)
     {
         return Vector3.Normalize(pSecondVec3 - pFirstVec3);
     }
@@ -126,8 +126,7 @@ public class SCircleBounceBullet : SBulletBase
         // Atan2(dx, dy) measures from the up axis; the sign is flipped so a rightward move gives
         // -90 on Z.
         float radian = Mathf.Atan2(dx, dy);
-        // 57.29578 converts radians to degrees.
-        return radian * 57.29578f * -1.0f;
+        return radian * Mathf.Rad2Deg * -1.0f;
     }
 
     private void OnTriggerEnter2D(Collider2D pCol)

@@ -51,17 +51,17 @@ public class SErrorPopupPrefabMng : HSingleton<SErrorPopupPrefabMng> {
 			MMultiplexSingletonScene<STitleSceneMng>.I.bIsPopupOnTitle	= true;
 		}
 
-		StartCoroutine(this.OpenNickNameSetPopupPrefab());
+		StartCoroutine(this.OpenErrorPopupPrefab());
 	}
 
 
 
-	private IEnumerator OpenNickNameSetPopupPrefab() {
+	private IEnumerator OpenErrorPopupPrefab() {
 		// Waits one frame so the tweens and animations are set up before they play.
 		yield return null;
 
 		this.pFadeTAlpha.PlayForward();
-		// Steps are staggered: fade, back, underline, text, OK, then title and cursor, about 2.15
+		// Steps are staggered: fade, back, underline, text, OK, then title and cursor, about 1.85
 		// seconds in all.
 		yield return new WaitForSeconds(0.4f);
 

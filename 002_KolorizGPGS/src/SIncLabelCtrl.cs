@@ -57,7 +57,7 @@ public class SIncLabelCtrl : MonoBehaviour
 	/// <summary>
 	/// This returns true when all four tweens are finished, so the label is idle and can be reused.
 	/// </summary>
-	public bool IsLasting()
+	public bool IsIdle()
 	{
 		if(!pIncTAlpha.enabled && !pIncTScale.enabled && !pIncTPosition.enabled && !pIncTColor.enabled)
 			return true;

@@ -15,9 +15,9 @@ public class SLabelETCMng : HSingleton<SLabelETCMng>
 	{
 		for (int i = 0; i < pIncLabelList.Count; i++)
 		{
-			// Reuses the first label whose IsLasting() is true. A new one is instantiated only
+			// Reuses the first label whose IsIdle() is true. A new one is instantiated only
 			// when every pooled label fails that check, so the list never shrinks.
-			if (pIncLabelList[i].IsLasting())
+			if (pIncLabelList[i].IsIdle())
 			{
 				pIncLabelList[i].HPIncLabel(pLocationVec3, nAmount);
 				return;
@@ -32,7 +32,7 @@ public class SLabelETCMng : HSingleton<SLabelETCMng>
 	{
 		for (int i = 0; i < pDecLabelList.Count; i++)
 		{
-			if (pDecLabelList[i].IsLasting())
+			if (pDecLabelList[i].IsIdle())
 			{
 				pDecLabelList[i].HPDecLabel(pLocationVec3, nAmount);
 				return;

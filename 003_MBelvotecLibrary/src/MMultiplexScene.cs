@@ -287,33 +287,33 @@ namespace MBelvotecLibrary
 			if(null != _sName)
 			{
 				string sReturnName = _sName;
-				int nScritFirstCharSize = _sName.IndexOf("(");
-				int nScritEndCharSize = _sName.IndexOf(")");
+				int nScriptStartIndex = _sName.IndexOf("(");
+				int nScriptEndIndex = _sName.IndexOf(")");
 
-				if ( nScritFirstCharSize != -1 &&
-					 nScritEndCharSize != -1   )
+				if ( nScriptStartIndex != -1 &&
+					 nScriptEndIndex != -1   )
 				{
-					sReturnName = _sName.Substring( nScritFirstCharSize + 1, nScritEndCharSize - nScritFirstCharSize - 1);
+					sReturnName = _sName.Substring( nScriptStartIndex + 1, nScriptEndIndex - nScriptStartIndex - 1);
 
 					if(sReturnName == "Clone")
 					{
-						string sPrefabStateName = _sName.Substring(0, nScritFirstCharSize);
-						string sPrefabScriyptName = _sName.Substring(nScritFirstCharSize + 7);
+						string sPrefabStateName = _sName.Substring(0, nScriptStartIndex);
+						string sPrefabScriyptName = _sName.Substring(nScriptStartIndex + 7);
 						string sName = sPrefabStateName + sPrefabScriyptName ;
 
-						nScritFirstCharSize = sName.IndexOf("(");
-						nScritEndCharSize = sName.IndexOf(")");
+						nScriptStartIndex = sName.IndexOf("(");
+						nScriptEndIndex = sName.IndexOf(")");
 						sReturnName = sName;
-						if (nScritFirstCharSize != -1 && nScritEndCharSize != -1)
-							sReturnName = sName.Substring( nScritFirstCharSize + 1, nScritEndCharSize - nScritFirstCharSize - 1) ;
+						if (nScriptStartIndex != -1 && nScriptEndIndex != -1)
+							sReturnName = sName.Substring( nScriptStartIndex + 1, nScriptEndIndex - nScriptStartIndex - 1) ;
 					}
 				}
 
 				//네임스페이스는 제외.[StateName.MSceneName]
-				int nNameSpaceStartSize = sReturnName.LastIndexOf(".");
-				if(nNameSpaceStartSize != -1)
+				int nNameSpaceStartIndex = sReturnName.LastIndexOf(".");
+				if(nNameSpaceStartIndex != -1)
 				{
-					sReturnName = sReturnName.Substring(nNameSpaceStartSize + 1);
+					sReturnName = sReturnName.Substring(nNameSpaceStartIndex + 1);
 				}
 
 				return sReturnName;
