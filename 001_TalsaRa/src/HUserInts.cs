@@ -142,18 +142,17 @@ namespace TalsaRa
                 hashObjs.Add(comp.gameObject);
             }
 
-            string methodName = methodString;
             foreach (GameObject oj in hashObjs)
             {
                 // DontRequireReceiver skips objects without the method, and a single argument is
                 // sent unwrapped.
                 if (parameters != null && parameters.Length == 1)
                 {
-                    oj.SendMessage(methodName, parameters[0], SendMessageOptions.DontRequireReceiver);
+                    oj.SendMessage(methodString, parameters[0], SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    oj.SendMessage(methodName, parameters, SendMessageOptions.DontRequireReceiver);
+                    oj.SendMessage(methodString, parameters, SendMessageOptions.DontRequireReceiver);
                 }
             }
 

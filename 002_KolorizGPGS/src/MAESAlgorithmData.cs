@@ -13,15 +13,14 @@ public class MAESAlgorithmData : MonoBehaviour
 	/// </summary>
 	public static string AESEncrypt256(string pw, string inputText)
 	{
-		string key = pw;
 		RijndaelManaged RijndaelCipher = new RijndaelManaged();
 
 		byte[] PlainText = System.Text.Encoding.Unicode.GetBytes(inputText);
 		// The salt is the decimal length of the password, so key and IV depend only on pw and
 		// equal inputs always give equal output.
-		byte[] Salt = System.Text.Encoding.ASCII.GetBytes(key.Length.ToString());
+		byte[] Salt = System.Text.Encoding.ASCII.GetBytes(pw.Length.ToString());
 
-		PasswordDeriveBytes SecretKey = new PasswordDeriveBytes(key, Salt);
+		PasswordDeriveBytes SecretKey = new PasswordDeriveBytes(pw, Salt);
 		// Key bytes are drawn before IV bytes, 32 then 16; decryption must draw them in that same
 		// order.
 		ICryptoTransform Encryptor = RijndaelCipher.CreateEncryptor(SecretKey.GetBytes(32), SecretKey.GetBytes(16));
@@ -35,19 +34,17 @@ public class MAESAlgorithmData : MonoBehaviour
 		memoryStream.Close();
 		cryptoStream.Close();
 
-		string EncryptedData = Convert.ToBase64String(CipherBytes);
-		return EncryptedData;
+		return Convert.ToBase64String(CipherBytes);
 	}
 
 	public static string AESDecrypt256(string pw, string inputText)
 	{
-		string key = pw;
 		RijndaelManaged RijndaelCipher = new RijndaelManaged();
 
 		byte[] EncryptedData = Convert.FromBase64String(inputText);
-		byte[] Salt = System.Text.Encoding.ASCII.GetBytes(key.Length.ToString());
+		byte[] Salt = System.Text.Encoding.ASCII.GetBytes(pw.Length.ToString());
 
-		PasswordDeriveBytes SecretKey = new PasswordDeriveBytes(key, Salt);
+		PasswordDeriveBytes SecretKey = new PasswordDeriveBytes(pw, Salt);
 		ICryptoTransform Decryptor = RijndaelCipher.CreateDecryptor(SecretKey.GetBytes(32), SecretKey.GetBytes(16));
 
 		MemoryStream memoryStream = new MemoryStream(EncryptedData);
@@ -61,7 +58,6 @@ public class MAESAlgorithmData : MonoBehaviour
 		memoryStream.Close();
 		cryptoStream.Close();
 
-		string DecryptedData = System.Text.Encoding.Unicode.GetString(PlainText, 0, DecryptedCount);
-		return DecryptedData;
+		return System.Text.Encoding.Unicode.GetString(PlainText, 0, DecryptedCount);
 	}
 }

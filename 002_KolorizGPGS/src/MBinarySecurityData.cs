@@ -87,27 +87,13 @@ public class MBinarySecurityData
 		MemoryStream ms = new MemoryStream(bindata.bytes);
 		BinaryReader oReader = new BinaryReader(ms, System.Text.Encoding.UTF8);
 
-		string temp = string.Empty;
-		temp = oReader.ReadString();
-		securityHeader.sKey = temp;
-
-		temp = oReader.ReadString();
-		securityHeader.sPW = temp;
-
-		int itemp = oReader.ReadInt32();
-		securityHeader.nVersion = itemp;
-
-		itemp = oReader.ReadInt32();
-		securityHeader.nSize = itemp;
-
-		itemp = oReader.ReadInt32();
-		securityHeader.nOffBits = itemp;
-
-		itemp = oReader.ReadInt32();
-		securityHeader.nRows = itemp;
-
-		itemp = oReader.ReadInt32();
-		securityHeader.nColumns = itemp;
+		securityHeader.sKey = oReader.ReadString();
+		securityHeader.sPW = oReader.ReadString();
+		securityHeader.nVersion = oReader.ReadInt32();
+		securityHeader.nSize = oReader.ReadInt32();
+		securityHeader.nOffBits = oReader.ReadInt32();
+		securityHeader.nRows = oReader.ReadInt32();
+		securityHeader.nColumns = oReader.ReadInt32();
 
 		securityData.headerData = securityHeader;
 		securityData.sTitles = new string[securityHeader.nColumns];
@@ -115,11 +101,9 @@ public class MBinarySecurityData
 
 		for (int column = 0; column < securityHeader.nColumns; ++column)
 		{
-			temp = oReader.ReadString();
 			// The stored sPW is first decrypted with sKey, and that result is the password for
 			// every title and cell.
-			temp = MAESAlgorithmData.AESDecrypt256(MAESAlgorithmData.AESDecrypt256(securityHeader.sKey, securityHeader.sPW), temp);
-			securityData.sTitles[column] = temp;
+			securityData.sTitles[column] = MAESAlgorithmData.AESDecrypt256(MAESAlgorithmData.AESDecrypt256(securityHeader.sKey, securityHeader.sPW), oReader.ReadString());
 		}
 
 		// Cells follow the titles row by row, with nColumns strings per row.
@@ -127,9 +111,7 @@ public class MBinarySecurityData
 		{
 			for (int column = 0; column < securityHeader.nColumns; ++column)
 			{
-				temp = oReader.ReadString();
-				temp = MAESAlgorithmData.AESDecrypt256(MAESAlgorithmData.AESDecrypt256(securityHeader.sKey, securityHeader.sPW), temp);
-				securityData.sDatas[row,column] = temp;
+				securityData.sDatas[row,column] = MAESAlgorithmData.AESDecrypt256(MAESAlgorithmData.AESDecrypt256(securityHeader.sKey, securityHeader.sPW), oReader.ReadString());
 			}
 		}
 		return securityData;
@@ -138,7 +120,7 @@ public class MBinarySecurityData
 	// 데이터 쓰기
 	public static void WriteSecurityData(string sPath, MExcelDataChunk chunk )
 	{
-		MSecurityHeader securityHeader = new MSecurityHeader();	;
+		MSecurityHeader securityHeader = new MSecurityHeader();
 
 		string sResourcePath = Application.dataPath + "/Resources/";
 		string sCombinePath = sResourcePath + sPath;

@@ -272,11 +272,9 @@ public class SCharacterNormalState : HState
 		float		fDegree		= 0;
 		float		x			= pToVec3.x - pFromVec3.x;
 		float		y			= pToVec3.y - pFromVec3.y;
-		// Atan2(x, y) measures the angle from +Y, and negating it gives the clockwise angle. For
-		// example, a move to +X gives 90, which becomes -90.
-		float		v			= Mathf.Atan2( x, y );
-
-		fDegree					= v * Mathf.Rad2Deg;
+		// Atan2(x, y) measures the clockwise angle from +Y, and negating it gives Unity's Z
+		// rotation. For example, a move to +X gives 90, which becomes -90.
+		fDegree					= Mathf.Atan2( x, y ) * Mathf.Rad2Deg;
 
 		fDegree					*= -1.0f;
 

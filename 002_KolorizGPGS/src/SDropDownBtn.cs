@@ -44,7 +44,7 @@ public class SDropDownBtn : MonoBehaviour
 			pMenuSprite.keepAspectRatio				=	UIWidget.AspectRatioSource.BasedOnHeight;
 			// Height is scaled to about two thirds of the atlas size; for example a 90px sprite
 			// gives 59px.
-			pMenuSprite.height						=	(int)((float)pMenuSprite.GetAtlasSprite().height*0.6664f);
+			pMenuSprite.height						=	(int)(pMenuSprite.GetAtlasSprite().height*0.6664f);
 		}
 		else
 		{
@@ -57,7 +57,7 @@ public class SDropDownBtn : MonoBehaviour
 			pMenuSprite.keepAspectRatio				=	UIWidget.AspectRatioSource.Free;
 			pMenuSprite.MakePixelPerfect();
 			pMenuSprite.keepAspectRatio				=	UIWidget.AspectRatioSource.BasedOnHeight;
-			pMenuSprite.height						=	(int)((float)pMenuSprite.GetAtlasSprite().height*0.6664f);
+			pMenuSprite.height						=	(int)(pMenuSprite.GetAtlasSprite().height*0.6664f);
 		}
 	}
 
@@ -78,7 +78,7 @@ public class SDropDownBtn : MonoBehaviour
 		pMenuSprite.keepAspectRatio				=	UIWidget.AspectRatioSource.Free;
 		pMenuSprite.MakePixelPerfect();
 		pMenuSprite.keepAspectRatio				=	UIWidget.AspectRatioSource.BasedOnHeight;
-		pMenuSprite.height						=	(int)((float)pMenuSprite.GetAtlasSprite().height*0.6664f);
+		pMenuSprite.height						=	(int)(pMenuSprite.GetAtlasSprite().height*0.6664f);
 	}
 
 

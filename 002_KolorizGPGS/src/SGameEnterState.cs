@@ -33,7 +33,7 @@ public class SGameEnterState : HState
 		HSingleton<SFadePrefabMng>.I.FadeIn(0.7f, true, false, 1, 0);
 		yield return new WaitForSeconds(0.7f);
 		
-		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameReadyState", false, new object[0]);
+		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameReadyState");
 	}
 	
 	void OnDestroy()

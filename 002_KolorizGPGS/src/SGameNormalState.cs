@@ -36,7 +36,7 @@ public class SGameNormalState : HState
 		// the colour timer restarts.
 		if (!HSingleton<SGameSceneSingletonMng>.I.bIsRevived)
 		{
-			MMultiplexSingletonScene<SCharacterStateMng>.I.ChangeState("SCharacterNormalState", false, new object[0]);
+			MMultiplexSingletonScene<SCharacterStateMng>.I.ChangeState("SCharacterNormalState");
 			HSingleton<SPatternGameMng>.I.StartPatternCreate();
 		}
 		StartCoroutine(CharacterColorUpdateByOrder());
@@ -44,7 +44,7 @@ public class SGameNormalState : HState
 
 	void EnterNormalStateInTutorial()
 	{
-		MMultiplexSingletonScene<SCharacterStateMng>.I.ChangeState("SCharacterNormalState", false, new object[0]);
+		MMultiplexSingletonScene<SCharacterStateMng>.I.ChangeState("SCharacterNormalState");
 		HSingleton<SJoystickMng>.I.pBoxCollider.enabled = false;
 		HSingleton<STutorialTextBoxAnimation>.I.StartAnimation();
 	}
@@ -77,7 +77,7 @@ public class SGameNormalState : HState
 			}
 			fTime += Time.deltaTime;
 		}
-		// Started by name so StopAllCoroutines in Exit also stops the loop.
+		// Started by name; StopAllCoroutines in Exit stops it too.
 		StartCoroutine("CharacterColorUpdateAsLoop");
 	}
 

@@ -6,7 +6,7 @@ public class SGameReadyState : HState
 	public override void Enter(params object[] oParams)
 	{
 		// Passes straight on to Start; there is no ready delay at this stage.
-		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameStartState", false, new object[0]);
+		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameStartState");
 	}
 
 	public override void Execute()

@@ -6,7 +6,7 @@ public class SGameStartState : HState
 	public override void Enter(params object[] oParams)
 	{
 		// Passes straight on to Normal, where play begins.
-		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameNormalState", false, new object[0]);
+		MMultiplexSingletonScene<SGameStateMng>.I.ChangeState("SGameNormalState");
 	}
 	
 	public override void Execute()

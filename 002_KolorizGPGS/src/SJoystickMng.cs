@@ -134,9 +134,9 @@ public class SJoystickMng : HSingleton<SJoystickMng>
 	/// </summary>
 	public void SetJoystickColor(E_S_GAME_OBJECT_COLOR_KIND eColor)
 	{
-		pJoystickColor.r = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].x / (float)byte.MaxValue;
-		pJoystickColor.g = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].y / (float)byte.MaxValue;
-		pJoystickColor.b = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].z / (float)byte.MaxValue;
+		pJoystickColor.r = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].x / byte.MaxValue;
+		pJoystickColor.g = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].y / byte.MaxValue;
+		pJoystickColor.b = HSingleton<SGameSceneSingletonMng>.I.pGameObjectColorArray[(int)eColor].z / byte.MaxValue;
 		pJoystickColor.a = pBackgroundUISprite.alpha;
 		
 		pBackgroundUISprite.color = pJoystickColor;

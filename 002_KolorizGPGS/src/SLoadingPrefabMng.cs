@@ -31,7 +31,7 @@ public class SLoadingPrefabMng : HSingleton<SLoadingPrefabMng> {
 
 		// Needs at least one tip, or the index is out of range. Literal "\n" in tips becomes a
 		// real line break.
-		this.pTipLabel.text	= this.sTipText[Random.Range(0, this.sTipText.Length)].Replace("\\n", "\n");;
+		this.pTipLabel.text	= this.sTipText[Random.Range(0, this.sTipText.Length)].Replace("\\n", "\n");
 		StartCoroutine(this.CorLabelUpdate());
 	}
 

@@ -151,11 +151,11 @@ public class SPatternCtrl : MonoBehaviour
         }
 
         E_S_GAME_OBJECT_COLOR_KIND eColorKind = E_S_GAME_OBJECT_COLOR_KIND.E_COLOR_NONE;
-        // Groups 2..5 each draw a different colour, and it is removed after the draw. No two
+        // Groups E_0..E_3 each draw a different colour, and it is removed after the draw. No two
         // groups share a colour and none matches the player. Four draws need at least four
         // entries; the list holds four, or five when the player's colour is outside 0..4. Bullets
         // in other groups keep their current colour.
-        for (int i = 2; i < 6; i++)
+        for (int i = (int)E_S_ENEMY_COLOR_GROUP.E_0; i < (int)E_S_ENEMY_COLOR_GROUP.E_COUNT; i++)
         {
             eColorKind = eColorList[Random.Range(0, eColorList.Count)];
             eColorList.Remove(eColorKind);
@@ -226,7 +226,7 @@ public class SPatternCtrl : MonoBehaviour
         }
 
         E_S_GAME_OBJECT_COLOR_KIND eColorKind = E_S_GAME_OBJECT_COLOR_KIND.E_COLOR_NONE;
-        for (int i = 2; i < 6; i++)
+        for (int i = (int)E_S_ENEMY_COLOR_GROUP.E_0; i < (int)E_S_ENEMY_COLOR_GROUP.E_COUNT; i++)
         {
             eColorKind = eColorList[Random.Range(0, eColorList.Count)];
             eColorList.Remove(eColorKind);
@@ -265,7 +265,7 @@ public class SPatternCtrl : MonoBehaviour
         }
 
         E_S_GAME_OBJECT_COLOR_KIND eColorKind = E_S_GAME_OBJECT_COLOR_KIND.E_COLOR_NONE;
-        for (int i = 2; i < 6; i++)
+        for (int i = (int)E_S_ENEMY_COLOR_GROUP.E_0; i < (int)E_S_ENEMY_COLOR_GROUP.E_COUNT; i++)
         {
             eColorKind = eColorList[Random.Range(0, eColorList.Count)];
             eColorList.Remove(eColorKind);

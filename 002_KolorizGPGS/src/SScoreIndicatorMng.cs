@@ -168,10 +168,10 @@ public class SScoreIndicatorMng : HSingleton<SScoreIndicatorMng>
 	/// </summary>
 	IEnumerator CorScoreLabelEffect(UILabel pLabel, Animation pAnimation)
 	{
-		pColor.r = pChangeColor.x / (float)byte.MaxValue;
-		pColor.g = pChangeColor.y / (float)byte.MaxValue;
-		pColor.b = pChangeColor.z / (float)byte.MaxValue;
-		pColor.a = pChangeColor.w / (float)byte.MaxValue;
+		pColor.r = pChangeColor.x / byte.MaxValue;
+		pColor.g = pChangeColor.y / byte.MaxValue;
+		pColor.b = pChangeColor.z / byte.MaxValue;
+		pColor.a = pChangeColor.w / byte.MaxValue;
 		pLabel.color = pColor;
 		pLabel.effectColor = pColor;
 
@@ -179,10 +179,10 @@ public class SScoreIndicatorMng : HSingleton<SScoreIndicatorMng>
 
 		yield return new WaitForSeconds(pAnimation.GetClip("Score_ZoomInAndOut").length);
 		
-		pColor.r = pBaseColor.x / (float)byte.MaxValue;
-		pColor.g = pBaseColor.y / (float)byte.MaxValue;
-		pColor.b = pBaseColor.z / (float)byte.MaxValue;
-		pColor.a = pBaseColor.w / (float)byte.MaxValue;
+		pColor.r = pBaseColor.x / byte.MaxValue;
+		pColor.g = pBaseColor.y / byte.MaxValue;
+		pColor.b = pBaseColor.z / byte.MaxValue;
+		pColor.a = pBaseColor.w / byte.MaxValue;
 		pLabel.color = pColor;
 		pLabel.effectColor = pColor;
 	}

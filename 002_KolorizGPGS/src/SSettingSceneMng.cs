@@ -8,7 +8,7 @@ public class SSettingSceneMng : MMultiplexSingletonScene<SSettingSceneMng>
 	#region[Function]
 	void Awake()
 	{
-		// Maps class names to states; ChangeScene in Start relies on "SSettingScene" being among
+		// Maps class names to states; ChangeState in Start relies on "SSettingScene" being among
 		// them.
 		cStateList						=	new System.Collections.Generic.Dictionary<string, HState>();
 		for(int i = 0; i < StateList.Count; i++)

@@ -476,7 +476,7 @@ public class SSpotlightCtrl : MonoBehaviour
     {
         if (fDividedTime >= 1.0f) fDividedTime = 1.0f;
 
-        return (float)(fDividedTime * fDividedTime * fDividedTime);
+        return fDividedTime * fDividedTime * fDividedTime;
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ public class SSpotlightCtrl : MonoBehaviour
 
         fDividedTime -= 1.0f;
 
-        return (float)(fDividedTime * fDividedTime * fDividedTime + 1.0f);
+        return fDividedTime * fDividedTime * fDividedTime + 1.0f;
     }
 
     private void OnDestroy()

@@ -9,7 +9,7 @@ public class STitleSceneMng : MMultiplexSingletonScene<STitleSceneMng>
 	#region[Function]
 	void Awake()
 	{
-		// State keys come from each state's class name, so ChangeScene strings must match class
+		// State keys come from each state's class name, so ChangeState strings must match class
 		// names; a duplicate class throws on Add.
 		cStateList				=	new System.Collections.Generic.Dictionary<string, HState>();
 		for(int i = 0; i < StateList.Count; i++)

@@ -99,9 +99,9 @@ namespace MBelvotecLibrary
 
         void Registration()
         {
-            Bgm_Audio = (AudioSource)AudioManager.AddComponent<AudioSource>();
+            Bgm_Audio = AudioManager.AddComponent<AudioSource>();
             for (int i = 0; i < nAudioChannels; ++i)
-                EffectList.Add((AudioSource)AudioManager.AddComponent<AudioSource>());
+                EffectList.Add(AudioManager.AddComponent<AudioSource>());
         }
 
         bool WhatherChekcing(ref Dictionary<string, AudioClip> _soundList, string _sPlaySound)
