@@ -66,9 +66,8 @@ namespace Player
 
 			Joystick(pGame);
 			Effects(pGame);
-			UISprite pBackground = Sprite(pGame, "Background", "Game_Background");
 
-			Center(pRoot, pCamera, pCharacter.transform, pBackground);
+			Center(pRoot, pCamera, pCharacter.transform, Sprite(pGame, "Background", "Game_Background"));
 
 			Add<SKillNSRenderManager>(pRoot).pCameraArray = new[] { pCamera };
 			UIViewport pViewport = Add<UIViewport>(pRoot);

@@ -10,7 +10,7 @@ namespace Player
 	/// </summary>
 	public static class TitleScene
 	{
-		public static readonly Type[] pMenuArray =
+		public static readonly Type[] pMenuTypeArray =
 		{
 			typeof(STitleStartBtn), typeof(STitleTutorialBtn), typeof(STitleSettingBtn), typeof(STitleRankingBtn),
 			typeof(STitleMultiPlayerBtn), typeof(STitle2PlayerBtn), typeof(STitleExitBtn)
@@ -60,16 +60,16 @@ namespace Player
 
 			GameObject pMenu = Make("Menu", pRoot);
 			pSlide.pCenterOnChild = pMenu.AddComponent<UICenterOnChild>();
-			pSlide.pItemColliderArray = new BoxCollider[pMenuArray.Length];
-			pSlide.pItemTransformArray = new Transform[pMenuArray.Length];
-			pSlide.pImageTransformArray = new Transform[pMenuArray.Length];
-			for (int i = 0; i < pMenuArray.Length; i++)
+			pSlide.pItemColliderArray = new BoxCollider[pMenuTypeArray.Length];
+			pSlide.pItemTransformArray = new Transform[pMenuTypeArray.Length];
+			pSlide.pImageTransformArray = new Transform[pMenuTypeArray.Length];
+			for (int i = 0; i < pMenuTypeArray.Length; i++)
 			{
-				GameObject pItem = At(Make(pMenuArray[i].Name, pMenu), 0f, -100f * i);
-				pItem.AddComponent(pMenuArray[i]);
+				GameObject pItem = At(Make(pMenuTypeArray[i].Name, pMenu), 0f, -100f * i);
+				pItem.AddComponent(pMenuTypeArray[i]);
 				pSlide.pItemColliderArray[i] = Box(pItem, i == 0);
 				pSlide.pItemTransformArray[i] = pItem.transform;
-				pSlide.pImageTransformArray[i] = Sprite(pItem, "Image", "Title_" + pMenuArray[i].Name).transform;
+				pSlide.pImageTransformArray[i] = Sprite(pItem, "Image", "Title_" + pMenuTypeArray[i].Name).transform;
 
 				STitleButtonAnimationCtrl pButton = pItem.AddComponent<STitleButtonAnimationCtrl>();
 				Animation pAnimation = Anim(pItem, 0.5f, "Button_BaseAppearance", "Button_ContentAppearance", "Button_ContentStationary");

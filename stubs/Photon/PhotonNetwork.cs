@@ -1,7 +1,7 @@
 // Stand-in for Photon Unity Networking (PhotonNetwork, RoomInfo, Room), not Photon itself: an
 // in-process stand-in for the game's server with one local client. Connecting, joining the lobby,
-// creating and joining rooms succeed at once and send PUN's callbacks to every script; the client
-// that created a room is its master. The host can add rooms that other players made.
+// creating a room and joining an open one with space succeed at once and send PUN's callbacks to
+// every script; the client that created a room is its master. The host can add rooms that other players made.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 // Stand-ins for small plug-ins the game uses (WebViewObject, ShockWave, NcCurveAnimation,
 // NsRenderManager, AspectRatios and the namespace Prime31), not the plug-ins themselves: nothing is
-// drawn or opened; each keeps its state and prints what it is asked to do.
+// drawn or opened; each keeps its state, and the web view and the shock wave print what they are
+// asked to do.
 using System;
 using UnityEngine;
 

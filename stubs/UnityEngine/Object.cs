@@ -128,10 +128,5 @@ namespace UnityEngine
 			pGameObject.transform.position = pPosition;
 			return pCopy;
 		}
-
-		public static T Instantiate<T>(T pOriginal) where T : Object
-		{
-			return (T)Instantiate((Object)pOriginal);
-		}
 	}
 }

@@ -17,10 +17,5 @@ namespace UnityEngine
 		{
 			return nMax <= nMin ? nMin : pRandom.Next(nMin, nMax);
 		}
-
-		public static float Range(float fMin, float fMax)
-		{
-			return fMin + (float)pRandom.NextDouble() * (fMax - fMin);
-		}
 	}
 }
